@@ -1,0 +1,411 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using OpenSea.Constants;
+using System;
+using System.Collections.Generic;
+
+namespace OpenSea
+{
+    /// <summary>
+    /// Static enemy ship: moves by battle state, rams into boarding, fires broadsides from two
+    /// range sprites, and ends the battle on sinking or leaving the area.
+    /// </summary>
+    static class EnemyShip
+    {
+        private static Sprite sprite;
+        private static Sprite cannonsRangeLeft;
+        private static Sprite cannonsRangeRight;
+        private static Vector2 velocity;
+        private static float speed;
+        private static int health;
+        private static byte battleState;
+
+        private static byte fireWaitLeft;
+        private static byte fireWaitRight;
+        private static bool stopFiringRight;
+        private static bool stopFiringLeft;
+        private static Color[,] rangeLeftColorArray;
+        private static Color[,] rangeRightColorArray;
+        private static Color[,] playerShipColorArray;
+        private static Color[,] enemyShipColorArray;
+        private static bool active;
+        private static float timer;
+        private static readonly float interval;
+        
+        private static List<WaterTrackParticle> trackList;
+
+        public static byte BattleState
+        {
+            get { return battleState; }
+            set { battleState = value; }
+        }
+
+        public static Sprite ShipSprite
+        {
+            get { return sprite; }
+            set { sprite = value; }
+        }
+
+        public static int Health
+        {
+            get { return health; }
+            set { health = value; }
+        }
+
+        /// <summary>
+        /// This property reads and writes the stopFiringLeft field, and StopFiringLeft uses
+        /// stopFiringRight; callers get the swapped field.
+        /// </summary>
+        public static bool StopFiringRight
+        {
+            get { return stopFiringLeft; }
+            set { stopFiringLeft = value; }
+        }
+
+        public static bool StopFiringLeft
+        {
+            get { return stopFiringRight; }
+            set { stopFiringRight = value; }
+        }
+
+        public static float Speed
+        {
+            get { return speed; }
+            set { speed = value; }
+        }
+
+        /// <summary>
+        /// Starts hidden with full health at (200,200); Show is what starts updates.
+        /// </summary>
+        static EnemyShip()
+        {
+            active = false;
+            health = MainDatabase.EnemyShip.maxHealth;
+            battleState = 0;
+            speed = MainDatabase.EnemyShip.maxSpeed;
+
+            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)3);
+            sprite.Hide();
+
+            timer = 0;
+            // Milliseconds between water track particles, compared against the accumulated frame
+            // time.
+            interval = 10;
+            trackList = new List<WaterTrackParticle>();
+
+            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)3);
+            cannonsRangeLeft.Hide();
+
+            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)3);
+            cannonsRangeRight.Hide();
+
+            velocity = new Vector2(speed * (float)Math.Sin(sprite.Rotation), -speed * (float)Math.Cos(sprite.Rotation));
+            rangeLeftColorArray = CollectionOfMethods.TextureTo2DArray(cannonsRangeLeft.SpriteTexture);
+            rangeRightColorArray = CollectionOfMethods.TextureTo2DArray(cannonsRangeRight.SpriteTexture);
+            playerShipColorArray = CollectionOfMethods.TextureTo2DArray(PlayerShip.ShipSprite.SpriteTexture);
+            enemyShipColorArray = CollectionOfMethods.TextureTo2DArray(sprite.SpriteTexture);
+        }
+
+        private static void RegisterEvents()
+        {
+            if (active == false)
+            {
+                Engine.GameUpdated += UpdateHandler;
+                active = true;
+            }
+        }
+
+        private static void KillEvents()
+        {
+            if (active == true)
+            {
+                Engine.GameUpdated -= UpdateHandler;
+                active = false;
+            }
+        }
+
+        /// <summary>
+        /// Order matters: move first, then collision and firing use the new position, and the range
+        /// sprites follow afterwards, so firing tests last update's ranges.
+        /// </summary>
+        private static void UpdateHandler()
+        {
+            Move();
+            CheckForCollisionWithPlayer();
+            Fire();
+            AddWaterTrack();
+
+            UpdateCannonRanges();
+            CheckHealth();
+            CheckCoordLimits();
+        }
+
+        private static void Move()
+        {
+            switch (battleState)
+            {
+                // State 0 steers toward a point 100,50 from the player rotated by the player's
+                // heading; state 1 heads straight at the player.
+                case 0:
+                    SetDirectionAndGo(100, 50, PlayerShip.Rotation);
+                    break;
+                case 1:
+                    SetDirectionAndGo(0, 0, 0);
+                    break;
+                case 2:
+                    // Velocity uses the rotation from before it is set to the wind, so heading
+                    // lags one update.
+                    velocity.X = (float)Math.Cos(sprite.Rotation);
+                    velocity.Y = (float)Math.Sin(sprite.Rotation);
+                    sprite.Rotation = MainDatabase.Nautre.windDirection;
+                    break;
+            }
+
+            sprite.Position += velocity * speed;
+            float angle = Math.Abs(MainDatabase.Nautre.windDirection - sprite.Rotation);
+            // Speed is divided by half the wind angle each update; an angle of 0 gives infinity,
+            // which the max-speed clamp then caps.
+            speed /= angle / 2f;
+            // Clamped to 1.5 at minimum and to the configured max speed.
+            if (speed < 1.5f)
+            {
+                speed = 1.5f;
+            }
+
+            if (speed > MainDatabase.EnemyShip.maxSpeed)
+            {
+                speed = MainDatabase.EnemyShip.maxSpeed;
+            }
+        }
+
+        private static void SetDirectionAndGo(int indentX, int indentY, float rotation)
+        {
+            Vector2 steering = new Vector2(PlayerShip.Position.X, PlayerShip.Position.Y) +
+                Vector2.Transform(new Vector2(indentX, indentY), Matrix.CreateRotationZ(rotation));
+            // Atan2 gives the heading to the target; velocity is a unit vector along it and is
+            // scaled by speed in Move.
+            sprite.Rotation = (float)Math.Atan2((steering.Y - sprite.Y), (steering.X - sprite.X));
+            velocity = new Vector2((float)Math.Cos(sprite.Rotation), (float)Math.Sin(sprite.Rotation));
+        }
+
+        private static void CheckForCollisionWithPlayer()
+        {
+            Matrix enemyShipMatix = Matrix.CreateTranslation(
+                -sprite.SpriteTexture.Width / 2, -sprite.SpriteTexture.Height / 2, 0) *
+                Matrix.CreateRotationZ(sprite.Rotation) *
+                Matrix.CreateTranslation(sprite.X, sprite.Y, 0);
+
+            // Touching the player hides the battle UI, stops firing and opens boarding; KillEvents
+            // halts further updates.
+            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, enemyShipMatix, playerShipColorArray, PlayerShip.PlayerShipMatrix))
+            {
+                sprite.Hide();
+                speed = 0;
+                GameInterface.HealthBar.Hide();
+                GameInterface.LeftCannonsBar.Hide();
+                GameInterface.RightCannonsBar.Hide();
+                GameInterface.Stat.Hide();
+                stopFiringRight = true;
+                stopFiringLeft = true;
+                WindowBoarding.Show();
+                KillEvents();
+            }
+        }
+
+        private static void Fire()
+        {
+            Matrix leftCannonsMatrix = Matrix.CreateTranslation(
+                -cannonsRangeLeft.SpriteTexture.Width / 2, -cannonsRangeLeft.SpriteTexture.Height / 2, 0) *
+                Matrix.CreateRotationZ(cannonsRangeLeft.Rotation) *
+                Matrix.CreateTranslation(cannonsRangeLeft.X, cannonsRangeLeft.Y, 0);
+
+            // The left range sprite triggers FireCannonBallRight and the right range sprite
+            // FireCannonBallLeft.
+            if (CollectionOfMethods.TexturesCollide(playerShipColorArray, PlayerShip.PlayerShipMatrix, rangeLeftColorArray, leftCannonsMatrix))
+            {
+                FireCannonBallRight();
+            }
+
+            Matrix rightCannonsLeftMatrix = Matrix.CreateTranslation(
+                -cannonsRangeRight.SpriteTexture.Width / 2, -cannonsRangeRight.SpriteTexture.Height / 2, 0) *
+                Matrix.CreateRotationZ(cannonsRangeRight.Rotation) *
+                Matrix.CreateTranslation(cannonsRangeRight.X, cannonsRangeRight.Y, 0);
+
+            if (CollectionOfMethods.TexturesCollide(playerShipColorArray, PlayerShip.PlayerShipMatrix, rangeRightColorArray, rightCannonsLeftMatrix))
+            {
+                FireCannonBallLeft();
+            }
+
+            if (stopFiringRight == true)
+            {
+                // A byte counter: after a volley it counts up, and firing resumes once it reaches
+                // 100 updates.
+                fireWaitLeft++;
+                if (fireWaitLeft == 100)
+                {
+                    stopFiringRight = false;
+                }
+            }
+
+            if (stopFiringLeft == true)
+            {
+                fireWaitRight++;
+                if (fireWaitRight == 100)
+                {
+                    stopFiringLeft = false;
+                }
+            }
+        }
+
+        private static void UpdateCannonRanges()
+        {
+            // Range sprites sit 100 units either side of the hull, perpendicular to its heading.
+            Vector2 offset = Vector2.Transform(new Vector2(0, 100), Matrix.CreateRotationZ(sprite.Rotation));
+            cannonsRangeLeft.Position = sprite.Position + offset;
+            cannonsRangeLeft.Rotation = sprite.Rotation;
+
+            offset = Vector2.Transform(new Vector2(0, -100), Matrix.CreateRotationZ(sprite.Rotation));
+            cannonsRangeRight.Position = sprite.Position + offset;
+            cannonsRangeRight.Rotation = sprite.Rotation;
+        }
+
+        private static void CheckHealth()
+        {
+            if (health <= 0)
+            {
+                Hide();
+                PlayerShip.Hide();
+                WindowBooty.OpenUsingSunkMode();
+            }
+        }
+
+        private static void AddWaterTrack()
+        {
+            timer += ContentConsts.gameTimeMilleseconds;
+            if (timer > interval && health > 0)
+            {
+                trackList.Add(new WaterTrackParticle(sprite.X, sprite.Y, sprite.Rotation));
+                timer = 0;
+            }
+        }
+
+        private static void CheckCoordLimits()
+        {
+            // The battle exits while the ship is inside this box, not outside it.
+            if (ShipSprite.X > -1000 && ShipSprite.Y > -1000
+                && ShipSprite.X < 1000 && ShipSprite.Y < 2000)
+            {
+                ExitBattleAfterLimit();
+            }
+        }
+
+        private static void ExitBattleAfterLimit()
+        {
+            PlayerShip.Hide();
+            Hide();
+            WorldMapScene.ChangeSceneToWorldMap();
+        }
+
+        private static void FireCannonBallRight()
+        {
+            if (stopFiringRight == false)
+            {
+                // Each volley is three balls at speed 10, spread 20 units apart along the hull
+                // side; the -1.4 + Pi and -1.65 offsets set each side's firing angle.
+                Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * 10;
+
+                Vector2 indent;
+                Vector2 cannonBallCoord;
+
+                indent = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                cannonBallCoord = sprite.Position + indent;
+                Cannonball cannonball = new Cannonball(cannonBallCoord, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
+
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * 10;
+                indent = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                cannonBallCoord = sprite.Position + indent;
+                cannonball = new Cannonball(cannonBallCoord, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
+
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * 10;
+                indent = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                cannonBallCoord = sprite.Position + indent;
+                cannonball = new Cannonball(cannonBallCoord, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
+
+                // Resets the cooldown counter and blocks this side until it counts back to 100.
+                fireWaitLeft = 0;
+                stopFiringRight = true;
+            }
+        }
+
+        private static void FireCannonBallLeft()
+        {
+            if (stopFiringLeft == false)
+            {
+                Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * 10;
+
+                Vector2 indent;
+                Vector2 cannonBallCoord;
+
+                indent = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                cannonBallCoord = sprite.Position + indent;
+                Cannonball cannonball = new Cannonball(cannonBallCoord, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
+
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * 10;
+                indent = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                cannonBallCoord = sprite.Position + indent;
+                cannonball = new Cannonball(cannonBallCoord, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
+
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * 10;
+                indent = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                cannonBallCoord = sprite.Position + indent;
+                cannonball = new Cannonball(cannonBallCoord, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
+
+                fireWaitRight = 0;
+                stopFiringLeft = true;
+            }
+        }
+
+        /// <summary>
+        /// Resets position, rotation and speed so the next Show starts fresh, and blocks both
+        /// broadsides.
+        /// </summary>
+        public static void Hide()
+        {
+            sprite.X = 200;
+            sprite.Y = 200;
+            sprite.Rotation = 0;
+            speed = 0;
+            stopFiringRight = true;
+            stopFiringLeft = true;
+            KillEvents();
+            sprite.Hide();
+        }
+
+        public static void Show()
+        {
+            sprite.Show();
+            health = MainDatabase.EnemyShip.maxHealth;
+            // Chosen once per Show: outnumbered in crew gives state 1; weaker player health or
+            // cannons gives state 0; otherwise state 2 follows the wind.
+            if (MainDatabase.PlayerShip.currentCrew < MainDatabase.EnemyShip.currentCrew)
+            {
+                battleState = 1;
+            }
+            else if (PlayerShip.Health < health || MainDatabase.PlayerShip.cannonsPower <= MainDatabase.EnemyShip.cannonsPower)
+            {
+                battleState = 0;
+            }
+            else
+            {
+                battleState = 2;
+            }
+            RegisterEvents();
+        }
+    }
+}
