@@ -1,6 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Constants;
+using OpenSea.Constants;
 
 namespace OpenSea
 {

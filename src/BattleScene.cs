@@ -88,7 +88,7 @@ namespace OpenSea{
 		}
 
 		public static void ChangeSceneToBattle(){
-			MainDatabase.InterfaceStatus.placement = OpenSea.Constants.Placement.BATTLE;
+			MainDatabase.InterfaceStatus.placement = (byte)OpenSea.Constants.Placements.DuringBattle;
 			FadeScene.Fade();
 			// The battle is built only after the fade finishes, because BattleFadeWait checks
 			// FadeScene.Faded on every update.

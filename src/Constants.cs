@@ -6,7 +6,7 @@ namespace OpenSea
     /// <summary>
     /// Класс, содержащий все константы проекта в отдельных под-классах
     /// </summary>
-    struct Constants
+    namespace Constants
     {
         /// <summary>
         /// Общетехнические константы для расчета

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Constants;
+using OpenSea.Constants;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
