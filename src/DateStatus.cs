@@ -51,11 +51,12 @@ namespace OpenSea
             if (monthN != null)
                 monthN.Hide();
 
-            // Month 13 is wrapped to January here; the year is left as it is.
+            // Month 13 is wrapped to January of the next year.
             if (MainDatabase.currentMonth > 12)
             {
                 MainDatabase.currentDay = 1;
                 MainDatabase.currentMonth = 1;
+                MainDatabase.currentYear++;
             }
 
             // The month is placed 5 pixels past the two day digits, so the day sprites must exist

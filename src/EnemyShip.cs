@@ -291,9 +291,9 @@ namespace OpenSea
 
         private static void CheckCoordLimits()
         {
-            // The battle exits while the ship is inside this box, not outside it.
-            if (ShipSprite.X > -1000 && ShipSprite.Y > -1000
-                && ShipSprite.X < 1000 && ShipSprite.Y < 2000)
+            // The battle exits once the ship sails out of this box.
+            if (!(ShipSprite.X > -1000 && ShipSprite.Y > -1000
+                && ShipSprite.X < 1000 && ShipSprite.Y < 2000))
             {
                 ExitBattleAfterLimit();
             }

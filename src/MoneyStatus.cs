@@ -42,7 +42,7 @@ namespace OpenSea
 
         /// <summary>
         /// Call after every balance change. X is recomputed because digit textures can differ in
-        /// width; DigitN0 keeps its X, so IndentX does not move it.
+        /// width, and every digit moves with IndentX.
         /// </summary>
         public static void UpdateBalance()
         {          
@@ -53,6 +53,7 @@ namespace OpenSea
             DigitN3.AssetName = "Sprites/interface/numbers/" + money[3].ToString();
             DigitN4.AssetName = "Sprites/interface/numbers/" + money[4].ToString();
             DigitN5.AssetName = "Sprites/interface/numbers/" + money[5].ToString();
+            DigitN0.X = indentX + 310;
             DigitN1.X = indentX + 310 + DigitN0.SpriteTexture.Width;
             DigitN2.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width;
             DigitN3.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width;

@@ -354,9 +354,9 @@ namespace OpenSea
 
         private static void CheckCoordLimits()
         {
-            // Leaves the battle while the sprite lies inside this box. The Y range is wider than
+            // Leaves the battle once the sprite sails out of this box. The Y range is wider than
             // the X range.
-            if (ShipSprite.X > -1000 && ShipSprite.Y > -1000 && ShipSprite.X < 1000 && ShipSprite.Y < 2000)
+            if (!(ShipSprite.X > -1000 && ShipSprite.Y > -1000 && ShipSprite.X < 1000 && ShipSprite.Y < 2000))
             {
                 ExitBattleAfterLimit();
             }

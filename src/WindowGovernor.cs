@@ -127,7 +127,7 @@ namespace OpenSea
                         // that case Acquired shows the waiting text instead of the acquire button.
                         if(!MainDatabase.Quests.destoryedFrenchShip)
                         {
-                            acquireText.Text = "I will pay you 1000 gold pieces\r\nif you will a French ship.";
+                            acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
                             if (!MainDatabase.Quests.destoryFrenchShip)
                             {
                                 acquireSpain.Show();

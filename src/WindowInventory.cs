@@ -57,7 +57,7 @@ namespace OpenSea
             // to the window.
             back = new Button(Constants.SpritesLocs.backButton, Constants.SpritesLocs.backButton,
                                 windowImage.X + 50, windowImage.Y + 320, (byte) Constants.Buttons.BackToInventory);
-            back.ButtonImage.Hide();
+            back.Hide();
 
             // The offsets 70 and 140 are the same as logX/logY; the text is replaced with the item
             // info when an item is shown.

@@ -204,7 +204,7 @@ namespace OpenSea
             maxHealth.Text = "Max health: " + 300;
             maxSpeed.Text = "Max speed: " + 3f;
             shipPrice.Text = "Price: 400";
-            shipPriceSum = 5000;
+            shipPriceSum = 400;
             ShowTradeMode();
         }
         public static void FleutTradeMode()
@@ -219,7 +219,7 @@ namespace OpenSea
             maxHealth.Text = "Max health: " + 300;
             maxSpeed.Text = "Max speed: " + 2f;
             shipPrice.Text = "Price: 300";
-            shipPriceSum = 7000;
+            shipPriceSum = 300;
             ShowTradeMode();
         }
         public static void BarqueTradeMode()
@@ -234,7 +234,7 @@ namespace OpenSea
             maxHealth.Text = "Max health: " + 100;
             maxSpeed.Text = "Max speed: " + 3f;
             shipPrice.Text = "Price: 200";
-            shipPriceSum = 1000;
+            shipPriceSum = 200;
             ShowTradeMode();
         }
         private static void ShowTradeMode()
@@ -325,6 +325,8 @@ namespace OpenSea
             MainDatabase.currentBalance -= repairCostSum;
             MoneyStatus.UpdateBalance();
             repairCostSum = 0;
+            PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            ShowShipyard();
         }
         #endregion Called in Input.cs
         #region Show and Hide methods.
