@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
@@ -20,12 +21,37 @@ namespace OpenSea.Tests
         static Play game;
         static TimeSpan total;
 
+        /// <summary>The screen on the first frame and a second later, taken whenever the game starts.</summary>
+        public static Bitmap FirstScreen, MenuScreen, ArrivalScreen;
+
+        /// <summary>Frames from the intro's start to its prompt, and what the town showed on arrival.</summary>
+        public static int PromptFrames;
+        public static int[] Arrival;
+        public static string ArrivalShows;
+
+        public static Play Game { get { return game; } }
+
+        /// <summary>The digits the bar shows: money, then day, month and year; -1 is an empty slot.</summary>
+        public static string Shows()
+        {
+            string shows = "";
+            foreach (string name in new[] { "DigitN0", "DigitN1", "DigitN2", "DigitN3", "DigitN4", "DigitN5" })
+                shows += Field<Sprite>(typeof(MoneyStatus), name).AssetName.Replace("Sprites/interface/numbers/", "") + " ";
+            foreach (string name in new[] { "dayDigitN0", "dayDigitN1", "monthN", "yearDigitN0", "yearDigitN1", "yearDigitN2", "yearDigitN3" })
+                shows += Field<Sprite>(typeof(DateStatus), name).AssetName.Replace("Sprites/interface/numbers/", "").Replace("Sprites/interface/months/", "") + " ";
+            return shows.Trim();
+        }
+
         public static void Start()
         {
             if (game != null)
                 return;
             game = new Play();
             game.Initialize();
+            Frames(1, true);
+            FirstScreen = new Bitmap(game.GraphicsDevice.BackBuffer);
+            Frames(59, true);
+            MenuScreen = new Bitmap(game.GraphicsDevice.BackBuffer);
         }
 
         public static bool Quitting { get; private set; }
@@ -86,11 +112,20 @@ namespace OpenSea.Tests
                 Until(() => !FadeScene.Faded && Field<Sprite>(typeof(FadeScene), "blackScreen").AlphaValue == 0);
                 Click(100, 290);
                 Until(() => MainDatabase.is3DSceneActive);
+                for (PromptFrames = 0; !Field<Sprite>(typeof(Engine3D), "pressEnter").Visible && PromptFrames < 2000; PromptFrames++)
+                    Frames(1);
                 Hold(Keys.Enter, 1);
                 Until(() => !MainDatabase.is3DSceneActive);
                 Frames(60);
+                Arrival = new[] { MainDatabase.currentBalance, MainDatabase.currentDay, MainDatabase.currentMonth, MainDatabase.currentYear, MainDatabase.currentColony };
+                ArrivalShows = Shows();
+                Frames(1, true);
+                ArrivalScreen = new Bitmap(game.GraphicsDevice.BackBuffer);
             }
+            MainDatabase.random = new Random(7);
             GameInterface.HideAllWindows();
+            WindowMeeting.Hide();
+            WindowBooty.Hide();
             if (colony == 0)
                 TownScene.ChangeSceneToSantoDomingo();
             else
@@ -100,11 +135,31 @@ namespace OpenSea.Tests
             Frames(1);
         }
 
+        /// <summary>Clicks the middle of a button or sprite that a static class holds.</summary>
+        public static void Press(Type type, string name)
+        {
+            object item = Field<object>(type, name);
+            Sprite sprite = item is Button ? ((Button)item).ButtonImage : (Sprite)item;
+            Click(sprite.X + sprite.SpriteTexture.Width / 2, sprite.Y + sprite.SpriteTexture.Height / 2);
+        }
+
+        public static void Hover(Type type, string name)
+        {
+            Sprite sprite = Field<Sprite>(type, name);
+            MouseAt(sprite.X + sprite.SpriteTexture.Width / 2, sprite.Y + sprite.SpriteTexture.Height / 2);
+            Frames(1);
+        }
+
         /// <summary>The colour the window shows at a point of the screen.</summary>
         public static uint Screen(int x, int y)
         {
             Frames(1, true);
-            return (uint)game.GraphicsDevice.BackBuffer.GetPixel(x, y).ToArgb();
+            return Color(game.GraphicsDevice.BackBuffer, x, y);
+        }
+
+        public static uint Color(Bitmap screen, int x, int y)
+        {
+            return (uint)screen.GetPixel(x, y).ToArgb();
         }
 
         /// <summary>The colour of a placeholder texture at one of its own pixels.</summary>
@@ -120,9 +175,10 @@ namespace OpenSea.Tests
             return Constants.ContentConsts.theContentManager.Load<Texture2D>(asset);
         }
 
-        public static T Field<T>(Type type, string name)
+        public static T Field<T>(Type type, string name, object instance = null)
         {
-            return (T)type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+            const BindingFlags all = BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            return (T)type.GetField(name, all).GetValue(instance);
         }
 
         public static string Text(Type type, string name)
@@ -141,9 +197,21 @@ namespace OpenSea.Tests
             type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
         }
 
-        protected override void Update(GameTime gameTime)
+    }
+
+    /// <summary>Random rolls that a test can fix: Force answers (min, max) or leaves it to chance.</summary>
+    class Dice : Random
+    {
+        public Func<int, int, int?> Force;
+
+        public Dice() : base(7)
         {
-            base.Update(gameTime);
+        }
+
+        public override int Next(int minValue, int maxValue)
+        {
+            int? forced = Force == null ? null : Force(minValue, maxValue);
+            return forced ?? base.Next(minValue, maxValue);
         }
     }
 }
