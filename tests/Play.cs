@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -69,11 +70,11 @@ namespace OpenSea.Tests
         }
 
         /// <summary>Runs frames until the condition holds; fails past the limit.</summary>
-        public static void Until(Func<bool> condition, int limit = 2000)
+        public static void Until(Func<bool> condition, int limit = 2000, [CallerLineNumber] int line = 0)
         {
             for (int i = 0; !condition(); i++)
             {
-                Assert.True(i < limit, "the game did not get there in " + limit + " frames");
+                Assert.True(i < limit, "the game did not get there in " + limit + " frames (line " + line + ")");
                 Frames(1);
             }
         }
@@ -123,6 +124,15 @@ namespace OpenSea.Tests
                 ArrivalScreen = new Bitmap(game.GraphicsDevice.BackBuffer);
             }
             MainDatabase.random = new Random(7);
+            Field<Sprite>(typeof(GameInterface), "gameOver").Hide();
+            PlayerShip.Hide();
+            EnemyShip.Hide();
+            PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            // A voyage that ended in a lost battle stays where it stopped.
+            Set(typeof(WorldMapScene), "routeCount", (byte)0);
+            foreach (string voyage in new[] { "FromSantoDomingoToPortRoyal", "FromPortRoyalToSantoDomingo" })
+                Engine.GameUpdated -= (DelegateGameUpdated)Delegate.CreateDelegate(typeof(DelegateGameUpdated),
+                    typeof(WorldMapScene).GetMethod(voyage, BindingFlags.Static | BindingFlags.NonPublic));
             GameInterface.HideAllWindows();
             WindowMeeting.Hide();
             WindowBooty.Hide();
@@ -133,6 +143,28 @@ namespace OpenSea.Tests
             Frames(110);
             MouseAt(0, 0);
             Frames(1);
+        }
+
+        /// <summary>From Santo Domingo's sea to the world map, then towards Port Royal with these rolls.</summary>
+        public static Dice Sail(Func<int, int, int?> force)
+        {
+            Town();
+            var dice = new Dice { Force = force };
+            MainDatabase.random = dice;
+            Press(typeof(TownScene), "waves");
+            Until(() => Field<Sprite>(typeof(WorldMapScene), "markPortRoyal").Visible && !FadeScene.Faded);
+            Press(typeof(WorldMapScene), "markPortRoyal");
+            return dice;
+        }
+
+        /// <summary>Meets a French barque on the way and attacks it.</summary>
+        public static void Battle()
+        {
+            Sail((min, max) => min == 1 && max == 4 ? 1 : min == 1 && max == 6 ? 1 : min == 0 && max == 4 ? 0 : (int?)null);
+            Until(() => Shown(typeof(WindowMeeting), "attackButton"));
+            ((Dice)MainDatabase.random).Force = (min, max) => min == 1 && max == 4 ? 2 : (int?)null;
+            Press(typeof(WindowMeeting), "attackButton");
+            Until(() => Field<bool>(typeof(PlayerShip), "active") && !FadeScene.Faded);
         }
 
         /// <summary>Clicks the middle of a button or sprite that a static class holds.</summary>
