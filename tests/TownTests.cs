@@ -147,6 +147,9 @@ namespace OpenSea.Tests
             Assert.Equal("New item added", Field<TexturedStringSprite>(typeof(GameInterface), "gameMessage").Text);
             Assert.Equal("I will pay you 1000 gold pieces\r\nif you sink a French ship.", Text(typeof(WindowGovernor), "acquireText"));
             Assert.Contains(MainDatabase.News.newsList, n => n.NewsText.Contains("Spanish privateer"));
+            Press(typeof(WindowGovernor), "closeButton");
+            Press(typeof(TownScene), "cityHall");
+            Assert.Equal("I will pay you 1000 gold pieces\r\nif you sink a French ship.", Text(typeof(WindowGovernor), "acquireText"));
 
             int notes = MainDatabase.Logbook.noteBase.Count;
             Press(typeof(WindowGovernor), "acquireSpain");
