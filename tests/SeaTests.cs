@@ -128,6 +128,8 @@ namespace OpenSea.Tests
             Assert.True(Shown(typeof(WindowBooty), "windowImage"));
             Assert.StartsWith("Congratulations! You and your faithful crew \r\nsank the ship.", Text(typeof(WindowBooty), "text"));
             Assert.False(Field<bool>(typeof(PlayerShip), "active"));
+            foreach (string good in new[] { "rum", "tobacco", "beef", "coconut", "bricks", "fruits", "boardingWeapons", "cannonWeapons" })
+                Assert.Equal(Field<int>(typeof(WindowBooty), good + "QuantityInt").ToString(), Text(typeof(WindowBooty), good + "Quantity"));
             Press(typeof(WindowBooty), "continueSailingButton");
             Until(() => Field<Sprite>(typeof(WorldMapScene), "sceneBg").Visible && !FadeScene.Faded);
             Assert.False(Shown(typeof(WindowBooty), "windowImage"));
