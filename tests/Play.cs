@@ -45,6 +45,7 @@ namespace OpenSea.Tests
 
         public static void Start()
         {
+            MainDatabase.random = new Random(7);
             if (game != null)
                 return;
             game = new Play();

@@ -197,16 +197,17 @@ namespace OpenSea.Tests
             var items = MainDatabase.Items.inventoryBase;
             int count = items.Count(i => i.Title.Text != "Empty");
             MainDatabase.Items.AddToBase("Compass", "A brass compass.", "Sprites/interface/items/map", "Sprites/interface/items/mapOverlay");
+            MainDatabase.Items.AddToBase("Spyglass", "A long spyglass.", "Sprites/interface/items/map", "Sprites/interface/items/mapOverlay");
             Assert.Equal(8, items.Count);
             Assert.Equal("Compass", items[count].Title.Text);
-            Assert.Equal(count, items[count].Order);
-            MainDatabase.Items.RemoveFromBase("Book");
-            Assert.Equal(8, items.Count);
-            Assert.Equal(items.IndexOf(items.First(i => i.Title.Text == "Compass")), items.First(i => i.Title.Text == "Compass").Order);
-            Assert.DoesNotContain(items, i => i.Title.Text == "Book");
-            Assert.Equal("Empty", items[7].Title.Text);
+            Assert.Equal(count + 1, items[count + 1].Order);
             MainDatabase.Items.RemoveFromBase("Compass");
-            MainDatabase.Items.AddToBase("Book", "Your logbook where you write your notes.", "Sprites/interface/items/book", "Sprites/interface/items/bookOverlay");
+            Assert.Equal(8, items.Count);
+            Assert.Equal("Spyglass", items[count].Title.Text);
+            Assert.Equal(count, items[count].Order);
+            Assert.Equal("Empty", items[7].Title.Text);
+            MainDatabase.Items.RemoveFromBase("Spyglass");
+            Assert.Equal(count, items.Count(i => i.Title.Text != "Empty"));
         }
 
         [Fact]

@@ -104,6 +104,7 @@ namespace OpenSea.Tests
             Assert.Equal(balance - 20, MainDatabase.currentBalance);
             Assert.Equal("You have 48 free places.", Text(typeof(WindowTavern), "freePlaces"));
 
+            MainDatabase.News.AddToBase("Heard of a rumour.");
             Press(typeof(WindowTavern), "hearTheNewsButton");
             Assert.Contains(Text(typeof(WindowTavern), "newsText"), MainDatabase.News.newsList.Select(n => n.NewsText));
             MainDatabase.PlayerShip.ChangePlayerShipToBarque();
