@@ -106,6 +106,14 @@ namespace OpenSea.Tests
             Hold(Keys.D, 1);
             Assert.Equal(4, MainDatabase.CargoGoods.cannonballsQuantity);
 
+            // The enemy fires its broadside once the player lies in its range, 100 off its side.
+            int flying = MainDatabase.Cannonballs.cannonBalls.Count;
+            Until(() =>
+            {
+                EnemyShip.ShipSprite.Position = PlayerShip.Position + new Vector2(0, -100);
+                return MainDatabase.Cannonballs.cannonBalls.Count > flying;
+            }, 400);
+
             int enemyHealth = EnemyShip.Health;
             new Cannonball(EnemyShip.ShipSprite.Position, Vector2.Zero);
             Frames(1);
