@@ -56,8 +56,6 @@ namespace OpenSea.Tests
             MenuScreen = new Bitmap(game.GraphicsDevice.BackBuffer);
         }
 
-        public static bool Quitting { get; private set; }
-
         public static void Frames(int count, bool draw = false)
         {
             TimeSpan step = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
@@ -183,13 +181,7 @@ namespace OpenSea.Tests
             Frames(1);
         }
 
-        /// <summary>The colour the window shows at a point of the screen.</summary>
-        public static uint Screen(int x, int y)
-        {
-            Frames(1, true);
-            return Color(game.GraphicsDevice.BackBuffer, x, y);
-        }
-
+        /// <summary>The colour a screen shot shows at a point.</summary>
         public static uint Color(Bitmap screen, int x, int y)
         {
             return (uint)screen.GetPixel(x, y).ToArgb();
