@@ -42,16 +42,11 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class VertexStreamCollection
     {
-        readonly Dictionary<int, VertexStream> streams = new Dictionary<int, VertexStream>();
+        readonly VertexStream[] streams = { new VertexStream(), new VertexStream(), new VertexStream(), new VertexStream() };
 
         public VertexStream this[int index]
         {
-            get
-            {
-                if (!streams.ContainsKey(index))
-                    streams[index] = new VertexStream();
-                return streams[index];
-            }
+            get { return streams[index]; }
         }
     }
 
