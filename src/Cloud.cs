@@ -36,6 +36,9 @@ namespace OpenSea
 
         private void RegisterEvents()
         {
+            // Removing first keeps a single subscription, since the constructor and Show both
+            // register.
+            Engine.GameUpdated -= this.UpdateCloud;
             Engine.GameUpdated += this.UpdateCloud;
         }
 
@@ -49,10 +52,9 @@ namespace OpenSea
             // Each update moves both sprites speed units along their rotation angle.
             cloudSprite.Position += new Vector2(speed * (float)Math.Cos(cloudSprite.Rotation), speed * (float)Math.Sin(cloudSprite.Rotation));
             cloudShadowSprite.Position += new Vector2(speed * (float)Math.Cos(cloudShadowSprite.Rotation), speed * (float)Math.Sin(cloudShadowSprite.Rotation));
-            // Past 1000 on either axis the pair jumps back to its start, with the shadow keeping
-            // its 25-pixel offset. Only growth is checked, so a wind angle that drives X or Y down
-            // never triggers the reset.
-            if (cloudSprite.X >= 1000 || cloudSprite.Y >= 1000)
+            // Past 1000 or -1000 on either axis the pair jumps back to its start, with the shadow
+            // keeping its 25-pixel offset.
+            if (cloudSprite.X >= 1000 || cloudSprite.Y >= 1000 || cloudSprite.X <= -1000 || cloudSprite.Y <= -1000)
             {
                 cloudSprite.X = (int)originalPos.X;
                 cloudSprite.Y = (int)originalPos.Y;
@@ -62,8 +64,7 @@ namespace OpenSea
         }
 
         /// <summary>
-        /// Unsubscribing stops movement while hidden; Show subscribes again, so calling Show twice
-        /// without Hide would move the cloud twice per update.
+        /// Unsubscribing stops movement while hidden; Show subscribes again.
         /// </summary>
         public void Hide()
         {

@@ -153,19 +153,18 @@ namespace OpenSea
                     SetDirectionAndGo(0, 0, 0);
                     break;
                 case 2:
-                    // Velocity uses the rotation from before it is set to the wind, so heading
-                    // lags one update.
+                    // State 2 sails with the wind.
+                    sprite.Rotation = MainDatabase.Nautre.windDirection;
                     velocity.X = (float)Math.Cos(sprite.Rotation);
                     velocity.Y = (float)Math.Sin(sprite.Rotation);
-                    sprite.Rotation = MainDatabase.Nautre.windDirection;
                     break;
             }
 
             sprite.Position += velocity * speed;
-            float angle = Math.Abs(MainDatabase.Nautre.windDirection - sprite.Rotation);
-            // Speed is divided by half the wind angle each update; an angle of 0 gives infinity,
-            // which the max-speed clamp then caps.
-            speed /= angle / 2f;
+            float angle = Math.Abs(MathHelper.WrapAngle(MainDatabase.Nautre.windDirection - sprite.Rotation));
+            // Speed is the max speed divided by half the wind angle, wrapped into 0..π; an angle
+            // of 0 gives infinity, which the max-speed clamp then caps.
+            speed = MainDatabase.EnemyShip.maxSpeed / (angle / 2f);
             // Clamped to 1.5 at minimum and to the configured max speed.
             if (speed < 1.5f)
             {
@@ -385,6 +384,7 @@ namespace OpenSea
             stopFiringLeft = true;
             KillEvents();
             sprite.Hide();
+            trackList.Clear();
         }
 
         public static void Show()

@@ -229,13 +229,13 @@ namespace OpenSea
                 speed += MainDatabase.PlayerShip.accelerationRate;
             }
 
-            // The difference is a plain subtraction of angles in radians with no wrap-around, so
-            // headings near 0 and near 2π count as far apart.
-            angleDifference = Math.Abs(MainDatabase.Nautre.windDirection - sprite.Rotation);
-            // Speed is divided by half the angle difference. With speed 2 and a difference of 1
-            // rad the result is 2 / 0.5 = 4, and a difference under 2 rad raises speed. A zero
-            // difference gives a float infinity, which the maxSpeed clamp below then limits.
-            speed = speed / (angleDifference / 2);
+            // The difference is wrapped into 0..π, so headings near 0 and near 2π count as close.
+            angleDifference = Math.Abs(MathHelper.WrapAngle(MainDatabase.Nautre.windDirection - sprite.Rotation));
+            // The wind caps the speed at maxSpeed divided by half the angle difference. With max
+            // speed 3 and a difference of π the cap is 3 / 1.57 = 1.9, and a difference under 2
+            // rad leaves the cap at maxSpeed. A zero difference gives a float infinity, which
+            // leaves the speed as it is.
+            speed = Math.Min(speed, MainDatabase.PlayerShip.maxSpeed / (angleDifference / 2));
 
             // A floor of 1.5 keeps the ship moving even when sailing far off the wind.
             if (speed < 1.5f)
@@ -494,6 +494,7 @@ namespace OpenSea
             sprite.Y = 0;
             sprite.Rotation = 0;
             sprite.Hide();
+            trackList.Clear();
 
             speed = 0;
 

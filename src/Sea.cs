@@ -105,7 +105,9 @@ namespace OpenSea
 
 
             // The buffer size is counted in bytes, so it is vertex count times SizeInBytes; Draw
-            // divides this back to get the triangle count.
+            // divides this back to get the triangle count. The previous frame's buffer is released.
+            if (waterVertexBuffer != null)
+                waterVertexBuffer.Dispose();
             waterVertexBuffer = new VertexBuffer(Constants.ContentConsts.device, verticesWater.Length * VertexPositionTexture.SizeInBytes, BufferUsage.WriteOnly);
             waterVertexBuffer.SetData<VertexPositionTexture>(verticesWater);
         }

@@ -35,9 +35,12 @@ namespace OpenSea
         }
         void UpdateParticle()
         {
-            // Once alpha reaches 0 the mark stops changing, but it stays hooked to GameUpdated.
+            // Once alpha reaches 0 the mark is hidden and unhooked from GameUpdated.
             if (trackTexture.AlphaValue > 255 || trackTexture.AlphaValue == 0)
-            { }
+            {
+                trackTexture.Hide();
+                KillEvents();
+            }
             else
             {
                 // Alpha drops by 15 each update, so a full 255 fades out in 17 updates while the

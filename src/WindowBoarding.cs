@@ -215,6 +215,7 @@ namespace OpenSea
         static void Hide()
         {
             playersPeople.AlphaValue = 0;
+            windowImage.Scale = 0.1f;
             windowImage.Hide();
             playersPeople.Hide();
             opponentsPeople.Hide();

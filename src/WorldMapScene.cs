@@ -135,10 +135,10 @@ namespace OpenSea
                 GameInterface.ChangeToSeaMapMode();
                 ChangeContentToDefalut();
                 sceneBg.Show();
-                freezeWorldMap = false;
+                freezeWorldMap = routeCount > 0;
                 lockButtons = false;
                 // A voyage stopped by an encounter keeps routeCount, so on return to the map the
-                // trip resumes from that step.
+                // trip resumes from that step, and the marks stay frozen until it ends.
                 if (routeCount > 0)
                 {
                     ContinueSailingRoute();

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -128,6 +129,53 @@ namespace OpenSea.Tests
         }
 
         [Fact]
+        public void TheWindDrivesTheShipsAndCloudsAndTheWakeFades()
+        {
+            Town();
+            MainDatabase.PlayerShip.ChangePlayerShipToGalleon();
+            Battle();
+            MainDatabase.Nautre.windDirection = 2.2f;
+            Vector2 wind = new Vector2((float)Math.Cos(2.2), (float)Math.Sin(2.2));
+            // Weaker in every way, the enemy sails with the wind at its top speed.
+            Assert.Equal(2, EnemyShip.BattleState);
+            Vector2 enemyAt = EnemyShip.ShipSprite.Position;
+            Frames(1);
+            Near(enemyAt + wind * MainDatabase.EnemyShip.maxSpeed, EnemyShip.ShipSprite.Position);
+            // 2.2 rad off the wind, the player's speed is held at maxSpeed / 1.1.
+            Frames(60);
+            Assert.InRange(PlayerShip.Speed, MainDatabase.PlayerShip.maxSpeed / 1.1f - 0.01f, MainDatabase.PlayerShip.maxSpeed / 1.1f + 0.01f);
+
+            // Each wake mark leaves the update and the drawing once it has faded.
+            int updates = Field<Delegate>(typeof(Engine), "GameUpdated").GetInvocationList().Length;
+            int drawn = Field<Delegate>(typeof(Engine), "DrawCamera2D").GetInvocationList().Length;
+            Frames(60);
+            Assert.InRange(Field<Delegate>(typeof(Engine), "GameUpdated").GetInvocationList().Length, 0, updates);
+            Assert.InRange(Field<Delegate>(typeof(Engine), "DrawCamera2D").GetInvocationList().Length, 0, drawn);
+
+            // Clouds drift 0.3 an update along the wind, come back past -1000 and stop when hidden.
+            CloudsEngine.Hide();
+            CloudsEngine.Show();
+            Cloud cloud = Field<Cloud[]>(typeof(CloudsEngine), "clouds")[0];
+            Vector2 cloudAt = cloud.CloudSprite.Position;
+            Frames(10);
+            Near(cloudAt + wind * 3, cloud.CloudSprite.Position);
+            cloud.CloudSprite.X = -999;
+            Frames(10);
+            Assert.InRange(cloud.CloudSprite.X, Field<Vector2>(typeof(Cloud), "originalPos", cloud).X - 3, Field<Vector2>(typeof(Cloud), "originalPos", cloud).X);
+            CloudsEngine.Hide();
+            cloudAt = cloud.CloudSprite.Position;
+            Frames(10);
+            Assert.Equal(cloudAt, cloud.CloudSprite.Position);
+            MainDatabase.PlayerShip.ChangePlayerShipToBarque();
+        }
+
+        static void Near(Vector2 expected, Vector2 actual)
+        {
+            Assert.Equal(expected.X, actual.X, 2);
+            Assert.Equal(expected.Y, actual.Y, 2);
+        }
+
+        [Fact]
         public void SinkingTheEnemyOpensTheBootyAndTheVoyageGoesOn()
         {
             Battle();
@@ -141,6 +189,10 @@ namespace OpenSea.Tests
             Press(typeof(WindowBooty), "continueSailingButton");
             Until(() => Field<Sprite>(typeof(WorldMapScene), "sceneBg").Visible && !FadeScene.Faded);
             Assert.False(Shown(typeof(WindowBooty), "windowImage"));
+            // The resumed voyage holds the map: the other port's mark starts no second voyage.
+            Press(typeof(WorldMapScene), "markSantoDomingo");
+            Assert.Equal(0, MainDatabase.Route.route);
+            Assert.False(Field<Sprite>(typeof(WorldMapScene), "PortRoyalToSantoDomingoRoute").Visible);
             Until(() => MainDatabase.currentColony == 1 && Field<Sprite>(typeof(TownScene), "townBg").Visible);
         }
 

@@ -94,6 +94,10 @@ namespace Microsoft.Xna.Framework.Graphics
         public void SetData<T>(T[] data) where T : struct
         {
         }
+
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>Takes any technique or parameter name; each technique has one pass.</summary>

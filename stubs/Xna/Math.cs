@@ -12,6 +12,12 @@ namespace Microsoft.Xna.Framework
         {
             return value < min ? min : (value > max ? max : value);
         }
+
+        /// <summary>The same angle within -π..π.</summary>
+        public static float WrapAngle(float angle)
+        {
+            return (float)Math.IEEERemainder(angle, 2 * Math.PI);
+        }
     }
 
     public struct Vector2
