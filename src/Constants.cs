@@ -1208,12 +1208,12 @@ namespace OpenSea
                 /// <summary>
                 /// Координаты родной Лавки
                 /// </summary>
-                public const int portRoyalStoreSplashBoxX = 240, portRoyalStoreSplashBoxY = 415;
+                public const int portRoyalStoreSplashBoxX = 545, portRoyalStoreSplashBoxY = 350;
 
                 /// <summary>
                 /// Координаты родной Верфи
                 /// </summary>
-                public const int portRoyalShipyardSplashBoxX = 545, portRoyalShipyardSplashBoxY = 350;
+                public const int portRoyalShipyardSplashBoxX = 240, portRoyalShipyardSplashBoxY = 415;
 
                 /// <summary>
                 /// Координаты родного Трактира

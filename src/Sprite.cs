@@ -216,10 +216,11 @@ namespace OpenSea
         }
         protected void Draw(SpriteBatch spriteBatch)
         {
-            // The destination width works out to widthLimit, and the source rectangle crops from
-            // the top-left, so a smaller widthLimit clips the image instead of squashing it.
+            // The destination size works out to widthLimit by heightLimit, and the source
+            // rectangle crops from the top-left, so a smaller limit clips the image instead of
+            // squashing it.
             if (image != null)
-                spriteBatch.Draw(image, new Rectangle((int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), image.Height), new Rectangle(0, 0, widthLimit, heightLimit), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
+                spriteBatch.Draw(image, new Rectangle((int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
         }
         protected void DrawWithScale(SpriteBatch spriteBatch)
         {
@@ -243,10 +244,10 @@ namespace OpenSea
         public bool MouseOver()
         {
             // The bounds test runs before HitAlpha so the pixel index is never built from a point
-            // outside the texture.
-            if (visible)
+            // outside the texture; a sprite with no texture yet is never under the mouse.
+            if (visible && image != null)
                 if (
-                    Microsoft.Xna.Framework.Input.Mouse.GetState().X <= X + image.Width &&
+                    Microsoft.Xna.Framework.Input.Mouse.GetState().X < X + image.Width &&
                     Microsoft.Xna.Framework.Input.Mouse.GetState().X >= X &&
                     Microsoft.Xna.Framework.Input.Mouse.GetState().Y >= Y &&
                     Microsoft.Xna.Framework.Input.Mouse.GetState().Y <= Y + image.Height

@@ -105,10 +105,14 @@ namespace OpenSea
             {
                 stopPraying = false;
                 // Lowers respect by one but never below 1. Respect is used as a divisor, so it
-                // must not reach 0. Tavern willingness is not rescaled here.
+                // must not reach 0. Tavern willingness is rescaled as in Pray.
                 if (MainDatabase.playerRespect - 1 > 0)
                 {
+                    MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
+                    MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
                     MainDatabase.playerRespect--;
+                    MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
+                    MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
                 }
             }
         }
@@ -166,7 +170,7 @@ namespace OpenSea
                 MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
                 // Each full 100 gp adds one respect point: 250 gp adds 2, and anything under 100
                 // adds nothing. The result is capped at 10.
-                if (MainDatabase.playerRespect + (byte)(donationSum / 100) < 11)
+                if (MainDatabase.playerRespect + donationSum / 100 < 11)
                 {
                     MainDatabase.playerRespect += (byte)(donationSum / 100);
                 }

@@ -100,12 +100,12 @@ namespace OpenSea
                     //closing
                     case 2:
                         windowImage.Y += 5;
+                        DrawContent();
                         if (windowImage.Y > ContentConsts.gameHeight)
                         {
                             Hide();
                             windowMode = 3;
                         }
-                        DrawContent();
                         break;
 
                     //steady

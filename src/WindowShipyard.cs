@@ -301,8 +301,9 @@ namespace OpenSea
             {
                 MainDatabase.PlayerShip.currentCrew = MainDatabase.PlayerShip.maxCrew;
             }
-            // The newly bought ship starts at full health.
+            // The newly bought ship starts at full health, so there is nothing to repair.
             PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            repairCostSum = 0;
             // Re-running ShowTradeMode refreshes the buy button. The type is now owned, so it
             // switches to the passive one.
             ShowTradeMode();            
@@ -321,7 +322,9 @@ namespace OpenSea
         public static void RepairShip() 
         {
             // The cost is zeroed after charging, so a second click in the same visit charges
-            // nothing.
+            // nothing. A balance below the cost repairs nothing.
+            if (MainDatabase.currentBalance < repairCostSum)
+                return;
             MainDatabase.currentBalance -= repairCostSum;
             MoneyStatus.UpdateBalance();
             repairCostSum = 0;

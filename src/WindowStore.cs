@@ -168,8 +168,8 @@ namespace OpenSea
         public static void Buy()
         {
             // One unit is bought only while currentCargo is below maxCargo; with a full hold the
-            // whole method returns without touching stock, cargo, balance or the display. Only
-            // that capacity check and the store stock check gate a purchase.
+            // whole method returns without touching stock, cargo, balance or the display. The
+            // store stock and the balance against the price gate each purchase below.
             if (MainDatabase.PlayerShip.currentCargo < MainDatabase.PlayerShip.maxCargo)
             {
                 switch (tradeState)
@@ -182,10 +182,10 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                // Stock is checked before the transfer, so store quantity never
-                                // drops below zero here; with empty stock the click changes
-                                // nothing.
-                                if (MainDatabase.Stores.SantoDomingoStore.coconutQuantity > 0)
+                                // Stock and balance are checked before the transfer, so store
+                                // quantity and balance never drop below zero here; with empty
+                                // stock or too little money the click changes nothing.
+                                if (MainDatabase.Stores.SantoDomingoStore.coconutQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.coconutPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.coconutQuantity -= 1;
                                     MainDatabase.CargoGoods.coconutQuantity += 1;
@@ -197,7 +197,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.coconutQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.coconutQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.coconutPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.coconutQuantity -= 1;
                                     MainDatabase.CargoGoods.coconutQuantity += 1;
@@ -211,7 +211,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.beefQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.beefQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.beefPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.beefQuantity -= 1;
                                     MainDatabase.CargoGoods.beefQuantity += 1;
@@ -220,7 +220,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.beefQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.beefQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.beefPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.beefQuantity -= 1;
                                     MainDatabase.CargoGoods.beefQuantity += 1;
@@ -234,7 +234,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.bricksQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.bricksQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.bricksPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.bricksQuantity -= 1;
                                     MainDatabase.CargoGoods.bricksQuantity += 1;
@@ -243,7 +243,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.bricksQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.bricksQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.bricksPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.bricksQuantity -= 1;
                                     MainDatabase.CargoGoods.bricksQuantity += 1;
@@ -257,7 +257,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.cannonballsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity -= 1;
                                     MainDatabase.CargoGoods.cannonballsQuantity += 1;
@@ -266,7 +266,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.cannonballsQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.cannonballsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.cannonballsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.cannonballsQuantity -= 1;
                                     MainDatabase.CargoGoods.cannonballsQuantity += 1;
@@ -280,7 +280,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.fruitsQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.fruitsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.fruitsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.fruitsQuantity -= 1;
                                     MainDatabase.CargoGoods.fruitsQuantity += 1;
@@ -289,7 +289,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.fruitsQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.fruitsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.fruitsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.fruitsQuantity -= 1;
                                     MainDatabase.CargoGoods.fruitsQuantity += 1;
@@ -303,7 +303,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.rumQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.rumQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.rumPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.rumQuantity -= 1;
                                     MainDatabase.CargoGoods.rumQuantity += 1;
@@ -312,7 +312,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.rumQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.rumQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.rumPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.rumQuantity -= 1;
                                     MainDatabase.CargoGoods.rumQuantity += 1;
@@ -326,7 +326,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.tobaccoPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity -= 1;
                                     MainDatabase.CargoGoods.tobaccoQuantity += 1;
@@ -335,7 +335,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.tobaccoQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.tobaccoQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.tobaccoPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.tobaccoQuantity -= 1;
                                     MainDatabase.CargoGoods.tobaccoQuantity += 1;
@@ -349,7 +349,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
-                                if (MainDatabase.Stores.SantoDomingoStore.weaponsQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.weaponsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.weaponsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.weaponsQuantity -= 1;
                                     MainDatabase.CargoGoods.weaponsQuantity += 1;
@@ -358,7 +358,7 @@ namespace OpenSea
                                 break;
 
                             case 1:
-                                if (MainDatabase.Stores.PortRoyalStore.weaponsQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.weaponsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.weaponsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.weaponsQuantity -= 1;
                                     MainDatabase.CargoGoods.weaponsQuantity += 1;

@@ -51,7 +51,15 @@ namespace OpenSea.Tests
             Press(typeof(WindowStore), "sellButton");
             Assert.Equal(0, MainDatabase.Stores.SantoDomingoStore.rumQuantity);
             Assert.Equal(balance, MainDatabase.currentBalance);
+            // Nor is a unit sold on credit.
+            MainDatabase.Stores.SantoDomingoStore.rumQuantity = 5;
+            MainDatabase.Stores.SantoDomingoStore.rumPrice = 30;
+            MainDatabase.currentBalance = 20;
+            Press(typeof(WindowStore), "buyButton");
+            Assert.Equal(0, MainDatabase.CargoGoods.rumQuantity);
+            Assert.Equal(20, MainDatabase.currentBalance);
             Press(typeof(WindowStore), "closeButton");
+            MainDatabase.currentBalance = 1000;
         }
 
         [Fact]
@@ -126,6 +134,8 @@ namespace OpenSea.Tests
             // The next full town change lets the player pray again, at one respect less.
             WindowChurch.ResumePray();
             Assert.Equal(2, MainDatabase.playerRespect);
+            Assert.Equal(20, MainDatabase.Taverns.willingToServeSantoDomingo);
+            Assert.Equal(8, MainDatabase.Taverns.willingToServePortRoyal);
 
             MainDatabase.currentBalance = 2000;
             MainDatabase.playerRespect = 9;
@@ -240,6 +250,27 @@ namespace OpenSea.Tests
             Assert.True(CollectionOfMethods.TexturesCollide(ball, Matrix.CreateTranslation(96, 130, 0), ship, shipAt));
             Assert.False(CollectionOfMethods.TexturesCollide(ball, Matrix.CreateTranslation(130, 96, 0), ship, shipAt));
             Assert.False(CollectionOfMethods.TexturesCollide(clear, Matrix.CreateTranslation(96, 96, 0), ship, shipAt));
+        }
+
+        [Fact]
+        public void ASpriteDrawsWithinItsLimitsAndIsNotUnderTheMouseBeforeItHasATexture()
+        {
+            Town();
+            Sprite sprite = new Sprite(0f);
+            sprite.X = 100;
+            sprite.Y = 200;
+            MouseAt(110, 210);
+            Assert.False(sprite.MouseOver());
+            Frames(1, true);
+            uint below = Color(new System.Drawing.Bitmap(Play.Game.GraphicsDevice.BackBuffer), 130, 235);
+            // A lower HeightLimit clips the picture at the bottom instead of squashing it.
+            sprite.AssetName = "Sprites/scenes/colonyObjects/buildings/bank1";
+            sprite.HeightLimit = 20;
+            Frames(1, true);
+            var screen = new System.Drawing.Bitmap(Play.Game.GraphicsDevice.BackBuffer);
+            Assert.Equal(Pixel("Sprites/scenes/colonyObjects/buildings/bank1", 30, 10), Color(screen, 130, 210));
+            Assert.Equal(below, Color(screen, 130, 235));
+            sprite.Hide();
         }
 
         [Fact]

@@ -24,6 +24,17 @@ namespace OpenSea.Tests
             Assert.False(MainDatabase.InterfaceStatus.windowGovernorActive);
             Assert.True(caption.Visible);
             Assert.Equal("Sprites/scenes/colonyObjects/subinterface/hall", caption.AssetName);
+
+            // In Port Royal each caption sits just above its own building.
+            Town(1);
+            foreach (string building in new[] { "store", "shipyard" })
+            {
+                Hover(typeof(TownScene), building);
+                Sprite sprite = Field<Sprite>(typeof(TownScene), building);
+                Assert.Equal("Sprites/scenes/colonyObjects/subinterface/" + building, caption.AssetName);
+                Assert.InRange(caption.X, sprite.X - 30, sprite.X);
+                Assert.InRange(caption.Y, sprite.Y - 50, sprite.Y);
+            }
         }
 
         [Fact]
@@ -208,6 +219,16 @@ namespace OpenSea.Tests
             Press(typeof(WindowShipyard), "buyShip");
             Assert.Equal(220, MainDatabase.currentBalance);
             Assert.Equal(80, MainDatabase.PlayerShip.currentCrew);
+            Press(typeof(WindowShipyard), "closeButton");
+
+            // A ship bought instead of a repair comes whole, with nothing left to pay for.
+            PlayerShip.Health = 250;
+            Press(typeof(TownScene), "shipyard");
+            Assert.Equal("Repair cost: 100", Text(typeof(WindowShipyard), "repairCost"));
+            Press(typeof(WindowShipyard), "barque");
+            Press(typeof(WindowShipyard), "buyShip");
+            Press(typeof(WindowShipyard), "goBack");
+            Assert.Equal("Repair cost: 0", Text(typeof(WindowShipyard), "repairCost"));
             Press(typeof(WindowShipyard), "closeButton");
             MainDatabase.PlayerShip.ChangePlayerShipToBarque();
             MainDatabase.PlayerShip.currentCrew = 50;
