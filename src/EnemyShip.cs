@@ -284,6 +284,7 @@ namespace OpenSea
             if (timer > interval && health > 0)
             {
                 trackList.Add(new WaterTrackParticle(sprite.X, sprite.Y, sprite.Rotation));
+                trackList.RemoveAll(track => track.Faded);
                 timer = 0;
             }
         }

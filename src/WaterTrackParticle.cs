@@ -25,6 +25,13 @@ namespace OpenSea
 
             trackTexture = new Sprite((int)shipPos.X, (int)shipPos.Y, "Textures/track", 0.1f, 3);
         }
+        /// <summary>
+        /// True once the mark has faded out.
+        /// </summary>
+        public bool Faded
+        {
+            get { return trackTexture.AlphaValue == 0; }
+        }
         void RegisterEvents()
         {
             Engine.GameUpdated += UpdateParticle;
