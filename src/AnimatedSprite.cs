@@ -37,7 +37,7 @@ namespace OpenSea
         }
         void Animate()
         {
-            timer += ContentConsts.gameTimeMilleseconds;
+            timer += ContentConsts.gameTimeMilliseconds;
 
             if (timer > interval)
             {

@@ -237,7 +237,7 @@ namespace OpenSea{
 							break;
 						//Interrupt To Battle
 						case 23:
-							WorldMapScene.ChangeContentToDefalut();
+							WorldMapScene.ChangeContentToDefault();
 							WorldMapScene.ContinueSailingRoute();
 							WindowMeeting.Hide();
 							break;
@@ -347,11 +347,11 @@ namespace OpenSea{
 						case 34:
 							// Cargo is recalculated first so Buy and Sell check against the
 							// current load.
-							MainDatabase.PlayerShip.ClaculateCurrentCargo();
+							MainDatabase.PlayerShip.CalculateCurrentCargo();
 							WindowStore.Buy();
 							break;
 						case 35:
-							MainDatabase.PlayerShip.ClaculateCurrentCargo();
+							MainDatabase.PlayerShip.CalculateCurrentCargo();
 							WindowStore.Sell();
 							break;
 						case 36:
@@ -435,13 +435,13 @@ namespace OpenSea{
 							MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a french ship", "The governor of Santo Domingo\r\nasked me to sink a French ship.\r\nHe will pay me 1000 gold."));
 							GameInterface.AlertNewEntry();
 							WindowGovernor.Acquired();
-							MainDatabase.Quests.destoryFrenchShip = true;
+							MainDatabase.Quests.destroyFrenchShip = true;
 							break;
 						case 58:
 							MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a french ship", "The governor of Port Royal\r\nasked me to sink a French ship.\r\nHe will pay me 1000 gold."));
 							GameInterface.AlertNewEntry();
 							WindowGovernor.Acquired();
-							MainDatabase.Quests.destoryFrenchShip = true;
+							MainDatabase.Quests.destroyFrenchShip = true;
 							break;
 						case 59:
 							WindowGovernor.HasLetter();

@@ -79,10 +79,10 @@ namespace OpenSea
                 MainDatabase.Cannonballs.ToRemove.Add(this);
 
                 EnemyShip.Health -= MainDatabase.PlayerShip.cannonsPower;
-                float litePercent = (float)EnemyShip.Health / (float)MainDatabase.EnemyShip.maxHealth;
+                float lifePercent = (float)EnemyShip.Health / (float)MainDatabase.EnemyShip.maxHealth;
                 // Max speed is scaled by remaining health on every hit, so losses compound: at 80
                 // of 100 health, a max speed of 10 becomes 8.
-                MainDatabase.EnemyShip.maxSpeed *= litePercent;
+                MainDatabase.EnemyShip.maxSpeed *= lifePercent;
             }
         }
 
@@ -108,8 +108,8 @@ namespace OpenSea
                 float crewLosePercent = (float)MainDatabase.EnemyShip.cannonsPower / (float)MainDatabase.PlayerShip.maxHealth * 100;
                 GameInterface.HealthBar.Decrease((int)crewLosePercent);
                 PlayerShip.Health -= MainDatabase.EnemyShip.cannonsPower;
-                float litePercent = (float)PlayerShip.Health / (float)MainDatabase.PlayerShip.maxHealth;
-                MainDatabase.PlayerShip.maxSpeed *= litePercent;
+                float lifePercent = (float)PlayerShip.Health / (float)MainDatabase.PlayerShip.maxHealth;
+                MainDatabase.PlayerShip.maxSpeed *= lifePercent;
             }
         }
 

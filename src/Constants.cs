@@ -42,7 +42,7 @@ namespace OpenSea
             /// <summary>
             /// Время, переход выбранных кадров анимации
             /// </summary>
-            public static float gameTimeMilleseconds;
+            public static float gameTimeMilliseconds;
 
             /// <summary>
             /// Переменная времени. Используется при обновлении анимаций
@@ -814,7 +814,7 @@ namespace OpenSea
             /// <summary>
             /// 2D спрайт с аддитивным блендингом, на который влияет 2D камера
             /// </summary> 
-            CameraAddiviteBlending2D
+            CameraAdditiveBlending2D
         }
 
         /// <summary>
@@ -881,8 +881,8 @@ namespace OpenSea
             /// Ядра для враждебного корабля
             /// </summary>
             public const int
-                enemyShipCannonRageLOffsetX = 0, enemyShipCannonRageLOffsetY = 100,
-                enemyShipCannonRageROffsetX = 0, enemyShipCannonRageROffsetY = -100;
+                enemyShipCannonRangeLOffsetX = 0, enemyShipCannonRangeLOffsetY = 100,
+                enemyShipCannonRangeROffsetX = 0, enemyShipCannonRangeROffsetY = -100;
 
             /// <summary>
             /// Корабли
@@ -1312,14 +1312,14 @@ namespace OpenSea
                 church1 = "Sprites/scenes/colonyObjects/buildings/church1",
                 cityHall1 = "Sprites/scenes/colonyObjects/buildings/cityHall1",
                 decoration1 = "Sprites/scenes/colonyObjects/buildings/decoration1",
-                pirson1 = "Sprites/scenes/colonyObjects/buildings/prison1",
+                prison1 = "Sprites/scenes/colonyObjects/buildings/prison1",
                 shipyard1 = "Sprites/scenes/colonyObjects/buildings/shipyard1",
                 store1 = "Sprites/scenes/colonyObjects/buildings/store1",
                 tavern1 = "Sprites/scenes/colonyObjects/buildings/tavern1",
                 bank2 = "Sprites/scenes/colonyObjects/buildings/bank2",
                 church2 = "Sprites/scenes/colonyObjects/buildings/church2",
                 cityHall2 = "Sprites/scenes/colonyObjects/buildings/cityHall2",
-                pirson2 = "Sprites/scenes/colonyObjects/buildings/prison2",
+                prison2 = "Sprites/scenes/colonyObjects/buildings/prison2",
                 shipyard2 = "Sprites/scenes/colonyObjects/buildings/shipyard2",
                 store2 = "Sprites/scenes/colonyObjects/buildings/store2",
                 tavern2 = "Sprites/scenes/colonyObjects/buildings/tavern2",
@@ -1331,7 +1331,7 @@ namespace OpenSea
                 shipyardSplashbox = "Sprites/scenes/colonyObjects/subinterface/shipyard",
                 storeSplashbox = "Sprites/scenes/colonyObjects/subinterface/store",
                 tavernSplashbox = "Sprites/scenes/colonyObjects/subinterface/tavern",
-                pirsonSplashbox = "Sprites/scenes/colonyObjects/subinterface/prison";
+                prisonSplashbox = "Sprites/scenes/colonyObjects/subinterface/prison";
 
             /// <summary>
             /// Спрайты кнопок банка

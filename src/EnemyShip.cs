@@ -154,14 +154,14 @@ namespace OpenSea
                     break;
                 case 2:
                     // State 2 sails with the wind.
-                    sprite.Rotation = MainDatabase.Nautre.windDirection;
+                    sprite.Rotation = MainDatabase.Nature.windDirection;
                     velocity.X = (float)Math.Cos(sprite.Rotation);
                     velocity.Y = (float)Math.Sin(sprite.Rotation);
                     break;
             }
 
             sprite.Position += velocity * speed;
-            float angle = Math.Abs(MathHelper.WrapAngle(MainDatabase.Nautre.windDirection - sprite.Rotation));
+            float angle = Math.Abs(MathHelper.WrapAngle(MainDatabase.Nature.windDirection - sprite.Rotation));
             // Speed is the max speed divided by half the wind angle, wrapped into 0..π; an angle
             // of 0 gives infinity, which the max-speed clamp then caps.
             speed = MainDatabase.EnemyShip.maxSpeed / (angle / 2f);
@@ -189,14 +189,14 @@ namespace OpenSea
 
         private static void CheckForCollisionWithPlayer()
         {
-            Matrix enemyShipMatix = Matrix.CreateTranslation(
+            Matrix enemyShipMatrix = Matrix.CreateTranslation(
                 -sprite.SpriteTexture.Width / 2, -sprite.SpriteTexture.Height / 2, 0) *
                 Matrix.CreateRotationZ(sprite.Rotation) *
                 Matrix.CreateTranslation(sprite.X, sprite.Y, 0);
 
             // Touching the player hides the battle UI, stops firing and opens boarding; KillEvents
             // halts further updates.
-            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, enemyShipMatix, playerShipColorArray, PlayerShip.PlayerShipMatrix))
+            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, enemyShipMatrix, playerShipColorArray, PlayerShip.PlayerShipMatrix))
             {
                 sprite.Hide();
                 speed = 0;
@@ -280,7 +280,7 @@ namespace OpenSea
 
         private static void AddWaterTrack()
         {
-            timer += ContentConsts.gameTimeMilleseconds;
+            timer += ContentConsts.gameTimeMilliseconds;
             if (timer > interval && health > 0)
             {
                 trackList.Add(new WaterTrackParticle(sprite.X, sprite.Y, sprite.Rotation));

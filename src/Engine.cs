@@ -144,7 +144,7 @@ namespace OpenSea
 
             ContentConsts.gameTime = gameTime;
             // Elapsed time of this frame in milliseconds, stored for handlers that work per frame.
-            ContentConsts.gameTimeMilleseconds = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
+            ContentConsts.gameTimeMilliseconds = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             GameUpdated();
             base.Update(gameTime);
         }

@@ -28,10 +28,10 @@ namespace OpenSea
         }
         public ExplosionParticle(int x, int y)
         {
-            InitDatamembers(x, y);
+            InitDataMembers(x, y);
             RegisterEvents();
         }
-        private void InitDatamembers(int x, int y)
+        private void InitDataMembers(int x, int y)
         {
             stopGrowing = false;
             passive = false;

@@ -7,7 +7,7 @@ namespace OpenSea
     static class GameInterface
     {
         static Sprite navbar, gameOver, stat;
-        public static Sprite locationNameBagde;
+        public static Sprite locationNameBadge;
         static Button cargoButton, relationsButton, logbookButton, shipButton, menuButton, inventoryButton, closeMapButton;
 
         public static ProgressBar leftCannonsBar, rightCannonsBar, healthBar;
@@ -45,8 +45,8 @@ namespace OpenSea
 
 
             // The badge starts on the Santo_Domingo art.
-            locationNameBagde = new Sprite(620, 600, "Sprites/interface/names/Santo_Domingo", 0.09f);
-            	locationNameBagde.Hide();
+            locationNameBadge = new Sprite(620, 600, "Sprites/interface/names/Santo_Domingo", 0.09f);
+            	locationNameBadge.Hide();
 
             logbookButton = new Button("Sprites/interface/buttons/navbar/menu_logbook", "Sprites/interface/buttons/navbarActive/menu_logbook", 635, 51, 2);
             menuButton = new Button("Sprites/interface/buttons/navbar/menu_menu", "Sprites/interface/buttons/navbarActive/menu_menu", 830, 48, 4);
@@ -104,7 +104,7 @@ namespace OpenSea
         public static void Hide()
         {
             navbar.Hide();
-            locationNameBagde.Hide();
+            locationNameBadge.Hide();
             cargoButton.Hide();
             relationsButton.Hide();
             logbookButton.Hide();
@@ -121,7 +121,7 @@ namespace OpenSea
             // The location badge shows only when placement is 0.
             if (MainDatabase.InterfaceStatus.placement == 0)
             {
-                locationNameBagde.Show();
+                locationNameBadge.Show();
             }
 
             cargoButton.Show();
@@ -153,7 +153,7 @@ namespace OpenSea
             inventoryButton.Hide();
             menuButton.Hide();
             closeMapButton.Show();
-            locationNameBagde.Hide();
+            locationNameBadge.Hide();
 
             navbar.X = 100;
 

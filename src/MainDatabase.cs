@@ -49,8 +49,8 @@ namespace OpenSea
         {
             public static bool spanishLetterOfMarque = false;
             public static bool englishLetterOfMarque = false;
-            public static bool destoryFrenchShip = false;
-            public static bool destoryedFrenchShip = false;
+            public static bool destroyFrenchShip = false;
+            public static bool destroyedFrenchShip = false;
         }
 
         // News
@@ -253,7 +253,7 @@ namespace OpenSea
             public static int cannonsPower = 0;
             /// <summary>
             /// This total is taken once from the CargoGoods starting values (15 + 10 + 20 = 45);
-            /// after cargo changes it stays stale until ClaculateCurrentCargo runs.
+            /// after cargo changes it stays stale until CalculateCurrentCargo runs.
             /// </summary>
             public static int currentCargo = CargoGoods.beefQuantity + CargoGoods.tobaccoQuantity + CargoGoods.rumQuantity +
                 CargoGoods.coconutQuantity + CargoGoods.fruitsQuantity + CargoGoods.bricksQuantity + CargoGoods.weaponsQuantity +
@@ -265,7 +265,7 @@ namespace OpenSea
             public static float maxSpeed = 0.0f;
             public static string shipType;
 
-            public static void ClaculateCurrentCargo()
+            public static void CalculateCurrentCargo()
             {
                 currentCargo = CargoGoods.beefQuantity + CargoGoods.tobaccoQuantity + CargoGoods.rumQuantity +
                 CargoGoods.coconutQuantity + CargoGoods.fruitsQuantity + CargoGoods.bricksQuantity + CargoGoods.weaponsQuantity +
@@ -481,7 +481,7 @@ namespace OpenSea
         }
 
         // Wind
-        public struct Nautre
+        public struct Nature
         {
             public static float windDirection = 0;
         }

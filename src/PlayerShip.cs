@@ -230,7 +230,7 @@ namespace OpenSea
             }
 
             // The difference is wrapped into 0..π, so headings near 0 and near 2π count as close.
-            angleDifference = Math.Abs(MathHelper.WrapAngle(MainDatabase.Nautre.windDirection - sprite.Rotation));
+            angleDifference = Math.Abs(MathHelper.WrapAngle(MainDatabase.Nature.windDirection - sprite.Rotation));
             // The wind caps the speed at maxSpeed divided by half the angle difference. With max
             // speed 3 and a difference of π the cap is 3 / 1.57 = 1.9, and a difference under 2
             // rad leaves the cap at maxSpeed. A zero difference gives a float infinity, which
@@ -322,7 +322,7 @@ namespace OpenSea
         {
             // Accumulates a fixed per-frame time rather than measured time. A wake particle is
             // added once more than interval (10) has passed, and only while the ship is afloat.
-            timer += Constants.ContentConsts.gameTimeMilleseconds;
+            timer += Constants.ContentConsts.gameTimeMilliseconds;
 
             if (timer > interval && health > 0)
             {
@@ -382,24 +382,24 @@ namespace OpenSea
                                    10f;
                 Vector2 additionalVelocity = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 position = sprite.Position + additionalVelocity;
-                Cannonball cannoBall = new Cannonball(position, velocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(cannoBall);
+                Cannonball cannonBall = new Cannonball(position, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                        (float)Math.Sin(sprite.Rotation - 1.4f)) *
                            10f;
                 additionalVelocity = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + additionalVelocity;
-                cannoBall = new Cannonball(position, velocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(cannoBall);
+                cannonBall = new Cannonball(position, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                        (float)Math.Sin(sprite.Rotation - 1.4f)) *
                            10f;
                 additionalVelocity = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + additionalVelocity;
-                cannoBall = new Cannonball(position, velocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(cannoBall);
+                cannonBall = new Cannonball(position, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 fireWaitLeft = 0;
                 GameInterface.LeftCannonsBar.SetToZero();
@@ -422,24 +422,24 @@ namespace OpenSea
                                    10f;
                 Vector2 additionalVelocity = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 position = sprite.Position + additionalVelocity;
-                Cannonball cannoBall = new Cannonball(position, velocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(cannoBall);
+                Cannonball cannonBall = new Cannonball(position, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                        (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
                            10f;
                 additionalVelocity = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + additionalVelocity;
-                cannoBall = new Cannonball(position, velocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(cannoBall);
+                cannonBall = new Cannonball(position, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                        (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
                            10f;
                 additionalVelocity = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + additionalVelocity;
-                cannoBall = new Cannonball(position, velocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(cannoBall);
+                cannonBall = new Cannonball(position, velocity);
+                MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 fireWaitRight = 0;
                 GameInterface.RightCannonsBar.SetToZero();

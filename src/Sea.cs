@@ -35,14 +35,14 @@ namespace OpenSea
         public Sea(int x, int z, int lengthX, int lengthZ, float lengthY, Effect effect)
             : base(effect, x, z, 0, lengthX, lengthZ, lengthY)
         {
-            InitDatamembers();
+            InitDataMembers();
             SetUpVertices();
             RegisterEvents();
         }
         #endregion
 
         #region Inits
-        private void InitDatamembers()
+        private void InitDataMembers()
         {
             // The texture is loaded once here; Draw binds it to the "xTexture" parameter on every
             // frame.

@@ -29,7 +29,7 @@ namespace OpenSea
         /// <summary>
         /// Single hover caption reused for all buildings; each hover moves it and swaps its asset.
         /// </summary>
-        static Sprite shpashBox;
+        static Sprite splashBox;
 
         /// <summary>
         /// True while a window sits over the town or the scene is hidden; blocks hover captions,
@@ -103,12 +103,12 @@ namespace OpenSea
             nationFlag1 = new AnimatedSprite(0.09f, 1);
             nationFlag2 = new AnimatedSprite(0.09f, 1);
             waves = new Sprite(0.1f);
-            shpashBox = new Sprite(0.07f);
+            splashBox = new Sprite(0.07f);
             // Smaller depth values draw in front: captions at 0.07 sit over flags at 0.09,
             // buildings and waves at 0.1 and the background at 0.11.
             noAccess = false;
 
-            shpashBox.Hide();
+            splashBox.Hide();
             waveTimer = 0.0f;            
             // Milliseconds between wave steps: a full 30-pixel sweep takes about 30 x 19 = 570 ms
             // one way.
@@ -139,7 +139,7 @@ namespace OpenSea
         /// </summary>
         static void Waves()
         {
-            waveTimer += ContentConsts.gameTimeMilleseconds;
+            waveTimer += ContentConsts.gameTimeMilliseconds;
 
             if (waveTimer > waveInterval)
             {
@@ -151,7 +151,7 @@ namespace OpenSea
                 else if (waveHeight == 530)
                     MainDatabase.Waves.santoDomingoBeach = 0;
                 #endregion
-                #region Wvae inclination
+                #region Wave inclination
                 switch (MainDatabase.Waves.santoDomingoBeach)
                 {
                     case 0:
@@ -201,7 +201,7 @@ namespace OpenSea
             if (FadeScene.Faded)
             {
                 SetSantoDomingoObjects();
-                SetDantoDomingoSplashBoxes();
+                SetSantoDomingoSplashBoxes();
                 UpdateSantoDomingoInfo();
                 SantoDomingoChangeBase();
                 Engine.GameUpdated -= new Engine.DelegateGameUpdated(SantoDomingoFadeWait);
@@ -224,8 +224,8 @@ namespace OpenSea
         {
             MainDatabase.currentColony = 0;//0 - Santo Domingo
             GameInterface.ChangeToTownMode();
-            GameInterface.locationNameBagde.AssetName = "Sprites/interface/names/Santo_Domingo";
-            GameInterface.locationNameBagde.Show();
+            GameInterface.locationNameBadge.AssetName = "Sprites/interface/names/Santo_Domingo";
+            GameInterface.locationNameBadge.Show();
             
             ShowContent();
             WorldMapScene.Hide();
@@ -292,7 +292,7 @@ namespace OpenSea
         /// Each caption corner is fixed by hand to its building's art; moving a building here needs
         /// its caption moved too.
         /// </summary>
-        static void SetDantoDomingoSplashBoxes()
+        static void SetSantoDomingoSplashBoxes()
         {
             bankSplashBoxX = 529;
             bankSplashBoxY = 180;
@@ -366,8 +366,8 @@ namespace OpenSea
         {
             MainDatabase.currentColony = 1;//1 - Port Royal
             GameInterface.ChangeToTownMode();
-            GameInterface.locationNameBagde.AssetName = "Sprites/interface/names/portRoyalBadge";
-            GameInterface.locationNameBagde.Show();
+            GameInterface.locationNameBadge.AssetName = "Sprites/interface/names/portRoyalBadge";
+            GameInterface.locationNameBadge.Show();
 
             ShowContent();
             MainMenuScene.Hide();
@@ -477,107 +477,107 @@ namespace OpenSea
             {
                 if (bank.MouseOver())
                 {//bank
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/bank";
-                    shpashBox.X = bankSplashBoxX;
-                    shpashBox.Y = bankSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/bank";
+                    splashBox.X = bankSplashBoxX;
+                    splashBox.Y = bankSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     // The active flag stops the window being opened again while it is already up.
                     if (bank.OnClick() && !MainDatabase.InterfaceStatus.windowBankActive)
                     {
                         WindowBank.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//bank
 
                 if (church.MouseOver())
                 {//church
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/church";
-                    shpashBox.X = churchSplashBoxX;
-                    shpashBox.Y = churchSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/church";
+                    splashBox.X = churchSplashBoxX;
+                    splashBox.Y = churchSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     if (church.OnClick() && !MainDatabase.InterfaceStatus.windowChurchActive)
                     {
                         WindowChurch.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//church
 
                 if (cityHall.MouseOver())
                 {//cityHall
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/hall";
-                    shpashBox.X = cityHallSplashBoxX;
-                    shpashBox.Y = cityHallSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/hall";
+                    splashBox.X = cityHallSplashBoxX;
+                    splashBox.Y = cityHallSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     if (cityHall.OnClick() && !MainDatabase.InterfaceStatus.windowGovernorActive)
                     {
                         WindowGovernor.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//cityHall
 
                 if (shipyard.MouseOver())
                 {//shipyard
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/shipyard";
-                    shpashBox.X = shipyardSplashBoxX;
-                    shpashBox.Y = shipyardSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/shipyard";
+                    splashBox.X = shipyardSplashBoxX;
+                    splashBox.Y = shipyardSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     if (shipyard.OnClick() && !MainDatabase.InterfaceStatus.windowShipyardActive)
                     {
                         WindowShipyard.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//shipyard
 
                 if (store.MouseOver())
                 {//store
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/store";
-                    shpashBox.X = storeSplashBoxX;
-                    shpashBox.Y = storeSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/store";
+                    splashBox.X = storeSplashBoxX;
+                    splashBox.Y = storeSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     if (store.OnClick() && !MainDatabase.InterfaceStatus.windowStoreActive)
                     {
                         WindowStore.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//store
 
                 if (tavern.MouseOver())
                 {//tavern
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/tavern";
-                    shpashBox.X = tavernSplashBoxX;
-                    shpashBox.Y = tavernSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/tavern";
+                    splashBox.X = tavernSplashBoxX;
+                    splashBox.Y = tavernSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     if (tavern.OnClick() && !MainDatabase.InterfaceStatus.windowTavernActive)
                     {
                         WindowTavern.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//tavern
 
                 if (prison.MouseOver())
                 {//prison
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/prison";
-                    shpashBox.X = prisonSplashBoxX;
-                    shpashBox.Y = prisonSplashBoxY;
-                    if (!shpashBox.Visible && !freezeSubinterface)
-                        shpashBox.Show();
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/prison";
+                    splashBox.X = prisonSplashBoxX;
+                    splashBox.Y = prisonSplashBoxY;
+                    if (!splashBox.Visible && !freezeSubinterface)
+                        splashBox.Show();
 
                     if (prison.OnClick() && !MainDatabase.InterfaceStatus.windowPrisonActive)
                     {
                         WindowPrison.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }//prison
 
@@ -588,8 +588,8 @@ namespace OpenSea
                 // Hides the caption only when no building is under the pointer; otherwise the
                 // caption stays on whatever building was last set.
                 if (!church.MouseOver() && !prison.MouseOver() && !tavern.MouseOver() && !store.MouseOver() && !shipyard.MouseOver() && !bank.MouseOver() && !cityHall.MouseOver())
-                if (shpashBox.Visible)
-                    shpashBox.Hide();
+                if (splashBox.Visible)
+                    splashBox.Hide();
             }
         }
 

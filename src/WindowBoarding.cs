@@ -76,7 +76,7 @@ namespace OpenSea
         }
         static void BoardingBattleHandler()
         {
-            timer += Constants.ContentConsts.gameTimeMilleseconds;
+            timer += Constants.ContentConsts.gameTimeMilliseconds;
 
             if (timer > interval)
             {               
@@ -105,7 +105,7 @@ namespace OpenSea
         }
         static void AfterBattleHandler()
         {
-            timer += Constants.ContentConsts.gameTimeMilleseconds;
+            timer += Constants.ContentConsts.gameTimeMilliseconds;
 
             if (timer > interval)
             {

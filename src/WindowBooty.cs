@@ -89,12 +89,12 @@ namespace OpenSea
 
             // While the quest flag is set, a French ship counts toward the quest and any other
             // nationality writes no logbook entry at all.
-            if (MainDatabase.Quests.destoryFrenchShip)
+            if (MainDatabase.Quests.destroyFrenchShip)
             {
                 switch (nationality)
                 {
                     case "French":
-                        MainDatabase.Quests.destoryedFrenchShip = true;
+                        MainDatabase.Quests.destroyedFrenchShip = true;
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a ship", "Mission done!"));
                         GameInterface.AlertNewEntry();
                         break;
@@ -127,12 +127,12 @@ namespace OpenSea
         {
             Camera2D.Deactivate();
 
-            if (MainDatabase.Quests.destoryFrenchShip)
+            if (MainDatabase.Quests.destroyFrenchShip)
             {
                 switch (nationality)
                 {
                     case "French":
-                        MainDatabase.Quests.destoryedFrenchShip = true;
+                        MainDatabase.Quests.destroyedFrenchShip = true;
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a ship", "Mission done!"));
                         GameInterface.AlertNewEntry();
                         break;

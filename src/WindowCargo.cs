@@ -161,7 +161,7 @@ namespace OpenSea
         {
             // Calling Show twice subscribes UpdateContent twice and doubles the slide speed.
             RegisterEvents();
-            MainDatabase.PlayerShip.ClaculateCurrentCargo();
+            MainDatabase.PlayerShip.CalculateCurrentCargo();
             RefreshData();
             MainDatabase.InterfaceStatus.windowCargoActive = true;
             TownScene.FreezeSubinterface = true;

@@ -90,7 +90,7 @@ namespace OpenSea
 
         #region Show/Hide
         /// <summary>
-        /// Opening the window also settles quest state. If destoryedFrenchShip is set, 1000 gp is
+        /// Opening the window also settles quest state. If destroyedFrenchShip is set, 1000 gp is
         /// paid and both quest flags are cleared, so the reward is paid once per completed mission.
         /// </summary>
         public static void Show()
@@ -123,12 +123,12 @@ namespace OpenSea
                         issueSpain.Hide();
                         issueText.Text = "You have the letter of marque.\r\nNow you are a privateer.";
 
-                        // destoryFrenchShip means the mission has been taken but not finished. In
+                        // destroyFrenchShip means the mission has been taken but not finished. In
                         // that case Acquired shows the waiting text instead of the acquire button.
-                        if(!MainDatabase.Quests.destoryedFrenchShip)
+                        if(!MainDatabase.Quests.destroyedFrenchShip)
                         {
                             acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
-                            if (!MainDatabase.Quests.destoryFrenchShip)
+                            if (!MainDatabase.Quests.destroyFrenchShip)
                             {
                                 acquireSpain.Show();
                             }
@@ -148,8 +148,8 @@ namespace OpenSea
                             // governor.
                             MainDatabase.currentBalance += 1000;
                             MoneyStatus.UpdateBalance();
-                            MainDatabase.Quests.destoryedFrenchShip = false;
-                            MainDatabase.Quests.destoryFrenchShip = false;
+                            MainDatabase.Quests.destroyedFrenchShip = false;
+                            MainDatabase.Quests.destroyFrenchShip = false;
                         }
                     }
                     break;
@@ -166,10 +166,10 @@ namespace OpenSea
                         issueEngland.Hide();
                         issueText.Text = "You have the letter of marque.\r\nNow you are a privateer.";
 
-                        if(!MainDatabase.Quests.destoryedFrenchShip)
+                        if(!MainDatabase.Quests.destroyedFrenchShip)
                         {
                             acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
-                            if (!MainDatabase.Quests.destoryFrenchShip)
+                            if (!MainDatabase.Quests.destroyFrenchShip)
                             {
                                 acquireEngland.Show();
                             }
@@ -184,8 +184,8 @@ namespace OpenSea
                             acquireText.Text = "Well done! Here is your reward.";
                             MainDatabase.currentBalance += 1000;
                             MoneyStatus.UpdateBalance();
-                            MainDatabase.Quests.destoryedFrenchShip = false;
-                            MainDatabase.Quests.destoryFrenchShip = false;
+                            MainDatabase.Quests.destroyedFrenchShip = false;
+                            MainDatabase.Quests.destroyFrenchShip = false;
                         }
                     }
                     break;

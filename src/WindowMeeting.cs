@@ -227,7 +227,7 @@ namespace OpenSea
 
             // A random fraction times 2π gives a wind direction in radians, between 0 and a full
             // turn.
-            MainDatabase.Nautre.windDirection = (float)CollectionOfMethods.RandomRationalNumber() * MathHelper.Pi * 2;
+            MainDatabase.Nature.windDirection = (float)CollectionOfMethods.RandomRationalNumber() * MathHelper.Pi * 2;
             
             // Sailing away is offered only when the player's cannons are strictly stronger than
             // the enemy's. When they are equal, the player has to attack.

@@ -195,7 +195,7 @@ namespace OpenSea
         private static void Show()
         {
             RegisterEvents();
-            MainDatabase.PlayerShip.ClaculateCurrentCargo();
+            MainDatabase.PlayerShip.CalculateCurrentCargo();
             RefreshData();
 
             MainDatabase.InterfaceStatus.windowShipActive = true;
@@ -259,7 +259,7 @@ namespace OpenSea
         /// </summary>
         public static void RefreshData()
         {
-            MainDatabase.PlayerShip.ClaculateCurrentCargo();
+            MainDatabase.PlayerShip.CalculateCurrentCargo();
             crew.Text = MainDatabase.PlayerShip.currentCrew.ToString() + " / " + MainDatabase.PlayerShip.maxCrew.ToString();
             health.Text = PlayerShip.Health.ToString() + " / " + MainDatabase.PlayerShip.maxHealth.ToString();
             cargo.Text = MainDatabase.PlayerShip.currentCargo.ToString() + " / " + MainDatabase.PlayerShip.maxCargo.ToString();

@@ -43,7 +43,7 @@ namespace OpenSea
         private static int hireMoneySum;
         #endregion
 
-        #region Consructors
+        #region Constructors
         static WindowTavern()
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/tavern", 0.08f);

@@ -133,7 +133,7 @@ namespace OpenSea
                 BattleScene.Hide();
                 TownScene.Hide();
                 GameInterface.ChangeToSeaMapMode();
-                ChangeContentToDefalut();
+                ChangeContentToDefault();
                 sceneBg.Show();
                 freezeWorldMap = routeCount > 0;
                 lockButtons = false;
@@ -146,7 +146,7 @@ namespace OpenSea
                 Engine.GameUpdated -= WorldMapFadeWait;
             }
         }
-        public static void ChangeContentToDefalut()
+        public static void ChangeContentToDefault()
         {
             sceneBg.AssetName = "Sprites/scenes/worldMap";
             markPortRoyal.Show();
@@ -173,7 +173,7 @@ namespace OpenSea
         {
             switch (MainDatabase.Route.route)
             {
-                case 0: //sail tp port royal            
+                case 0: //sail to port royal            
                     SantoDomingoToPortRoyalRoute.Show();                    
                     Engine.GameUpdated += FromSantoDomingoToPortRoyal;
                     break;
@@ -185,7 +185,7 @@ namespace OpenSea
         }
         static void FromSantoDomingoToPortRoyal()
         {
-            timer += ContentConsts.gameTimeMilleseconds;
+            timer += ContentConsts.gameTimeMilliseconds;
             // Each step of about 833 ms advances one day, lowers respect and shows the next route
             // image; eight steps (routeCount 0 to 7) pass before arrival.
             if (timer > interval)
@@ -226,7 +226,7 @@ namespace OpenSea
         }
         static void FromPortRoyalToSantoDomingo()
         {
-            timer += ContentConsts.gameTimeMilleseconds;
+            timer += ContentConsts.gameTimeMilliseconds;
             if (timer > interval)
             {
                 MainDatabase.DecreasePlayerRespect();

@@ -134,7 +134,7 @@ namespace OpenSea.Tests
             Town();
             MainDatabase.PlayerShip.ChangePlayerShipToGalleon();
             Battle();
-            MainDatabase.Nautre.windDirection = 2.2f;
+            MainDatabase.Nature.windDirection = 2.2f;
             Vector2 wind = new Vector2((float)Math.Cos(2.2), (float)Math.Sin(2.2));
             // Weaker in every way, the enemy sails with the wind at its top speed.
             Assert.Equal(2, EnemyShip.BattleState);
@@ -217,7 +217,7 @@ namespace OpenSea.Tests
         [Fact]
         public void BoardingIsWonByTheLastCrewStandingAndWritesTheLogbook()
         {
-            MainDatabase.Quests.destoryFrenchShip = false;
+            MainDatabase.Quests.destroyFrenchShip = false;
             MainDatabase.PlayerShip.currentCrew = 50;
             MainDatabase.CargoGoods.weaponsQuantity = 50;
             Battle();

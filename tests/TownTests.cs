@@ -12,7 +12,7 @@ namespace OpenSea.Tests
         {
             Town();
             Hover(typeof(TownScene), "bank");
-            Sprite caption = Field<Sprite>(typeof(TownScene), "shpashBox");
+            Sprite caption = Field<Sprite>(typeof(TownScene), "splashBox");
             Assert.True(caption.Visible);
             Assert.Equal("Sprites/scenes/colonyObjects/subinterface/bank", caption.AssetName);
             Press(typeof(TownScene), "bank");
@@ -165,7 +165,7 @@ namespace OpenSea.Tests
 
             int notes = MainDatabase.Logbook.noteBase.Count;
             Press(typeof(WindowGovernor), "acquireSpain");
-            Assert.True(MainDatabase.Quests.destoryFrenchShip);
+            Assert.True(MainDatabase.Quests.destroyFrenchShip);
             Assert.Equal(notes + 1, MainDatabase.Logbook.noteBase.Count);
             Assert.Equal("New entry in the logbook", Field<TexturedStringSprite>(typeof(GameInterface), "gameMessage").Text);
             Press(typeof(WindowGovernor), "closeButton");
