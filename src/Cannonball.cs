@@ -61,7 +61,7 @@ namespace OpenSea
         {
             // Ship transform: centre the texture at its origin, rotate, then place at the sprite
             // position; the same order is used for the ball.
-            Matrix cannonballMatrix = Matrix.CreateTranslation(
+            Matrix enemyShipMatrix = Matrix.CreateTranslation(
                 -EnemyShip.ShipSprite.SpriteTexture.Width / 2, -EnemyShip.ShipSprite.SpriteTexture.Height / 2, 0) * 
                 Matrix.CreateRotationZ(EnemyShip.ShipSprite.Rotation) * 
                 Matrix.CreateTranslation(EnemyShip.ShipSprite.X, EnemyShip.ShipSprite.Y, 0);
@@ -71,7 +71,7 @@ namespace OpenSea
                 Matrix.CreateRotationZ(cannonballSprite.Rotation) *
                 Matrix.CreateTranslation(cannonballSprite.X, cannonballSprite.Y, 0);
 
-            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, cannonballMatrix, cannonballColorArray, cannonMatrix))
+            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, enemyShipMatrix, cannonballColorArray, cannonMatrix))
             {
                 new Explosion(cannonballSprite.X, cannonballSprite.Y);
                 // Removal is queued rather than done here because cannonBalls may be enumerated
@@ -105,8 +105,8 @@ namespace OpenSea
 
                 // Damage as a percentage of max health, e.g. power 10 against max health 200 gives
                 // 5; the int cast truncates.
-                float crewLosePercent = (float)MainDatabase.EnemyShip.cannonsPower / (float)MainDatabase.PlayerShip.maxHealth * 100;
-                GameInterface.HealthBar.Decrease((int)crewLosePercent);
+                float healthLosePercent = (float)MainDatabase.EnemyShip.cannonsPower / (float)MainDatabase.PlayerShip.maxHealth * 100;
+                GameInterface.HealthBar.Decrease((int)healthLosePercent);
                 PlayerShip.Health -= MainDatabase.EnemyShip.cannonsPower;
                 float lifePercent = (float)PlayerShip.Health / (float)MainDatabase.PlayerShip.maxHealth;
                 MainDatabase.PlayerShip.maxSpeed *= lifePercent;

@@ -20,8 +20,8 @@ namespace OpenSea
         private static int health;
         private static byte battleState;
 
-        private static byte fireWaitLeft;
         private static byte fireWaitRight;
+        private static byte fireWaitLeft;
         private static bool stopFiringRight;
         private static bool stopFiringLeft;
         private static Color[,] rangeLeftColorArray;
@@ -52,20 +52,16 @@ namespace OpenSea
             set { health = value; }
         }
 
-        /// <summary>
-        /// This property reads and writes the stopFiringLeft field, and StopFiringLeft uses
-        /// stopFiringRight; callers get the swapped field.
-        /// </summary>
         public static bool StopFiringRight
         {
-            get { return stopFiringLeft; }
-            set { stopFiringLeft = value; }
+            get { return stopFiringRight; }
+            set { stopFiringRight = value; }
         }
 
         public static bool StopFiringLeft
         {
-            get { return stopFiringRight; }
-            set { stopFiringRight = value; }
+            get { return stopFiringLeft; }
+            set { stopFiringLeft = value; }
         }
 
         public static float Speed
@@ -225,12 +221,12 @@ namespace OpenSea
                 FireCannonBallRight();
             }
 
-            Matrix rightCannonsLeftMatrix = Matrix.CreateTranslation(
+            Matrix rightCannonsMatrix = Matrix.CreateTranslation(
                 -cannonsRangeRight.SpriteTexture.Width / 2, -cannonsRangeRight.SpriteTexture.Height / 2, 0) *
                 Matrix.CreateRotationZ(cannonsRangeRight.Rotation) *
                 Matrix.CreateTranslation(cannonsRangeRight.X, cannonsRangeRight.Y, 0);
 
-            if (CollectionOfMethods.TexturesCollide(playerShipColorArray, PlayerShip.PlayerShipMatrix, rangeRightColorArray, rightCannonsLeftMatrix))
+            if (CollectionOfMethods.TexturesCollide(playerShipColorArray, PlayerShip.PlayerShipMatrix, rangeRightColorArray, rightCannonsMatrix))
             {
                 FireCannonBallLeft();
             }
@@ -239,8 +235,8 @@ namespace OpenSea
             {
                 // A byte counter: after a volley it counts up, and firing resumes once it reaches
                 // 100 updates.
-                fireWaitLeft++;
-                if (fireWaitLeft == 100)
+                fireWaitRight++;
+                if (fireWaitRight == 100)
                 {
                     stopFiringRight = false;
                 }
@@ -248,8 +244,8 @@ namespace OpenSea
 
             if (stopFiringLeft == true)
             {
-                fireWaitRight++;
-                if (fireWaitRight == 100)
+                fireWaitLeft++;
+                if (fireWaitLeft == 100)
                 {
                     stopFiringLeft = false;
                 }
@@ -335,7 +331,7 @@ namespace OpenSea
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
 
                 // Resets the cooldown counter and blocks this side until it counts back to 100.
-                fireWaitLeft = 0;
+                fireWaitRight = 0;
                 stopFiringRight = true;
             }
         }
@@ -366,7 +362,7 @@ namespace OpenSea
                 cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
 
-                fireWaitRight = 0;
+                fireWaitLeft = 0;
                 stopFiringLeft = true;
             }
         }

@@ -162,7 +162,7 @@ namespace OpenSea
             }
         }
         /// <summary>
-        /// Called by Application.Game1.cs to animate opening scene.
+        /// Called by the New game button to animate opening scene.
         /// </summary>
         public static void Activate()
         {

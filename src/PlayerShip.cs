@@ -380,24 +380,24 @@ namespace OpenSea
                 Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                                (float)Math.Sin(sprite.Rotation - 1.4f)) *
                                    10f;
-                Vector2 additionalVelocity = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
-                Vector2 position = sprite.Position + additionalVelocity;
+                Vector2 indent = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                Vector2 position = sprite.Position + indent;
                 Cannonball cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                        (float)Math.Sin(sprite.Rotation - 1.4f)) *
                            10f;
-                additionalVelocity = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
-                position = sprite.Position + additionalVelocity;
+                indent = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                        (float)Math.Sin(sprite.Rotation - 1.4f)) *
                            10f;
-                additionalVelocity = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
-                position = sprite.Position + additionalVelocity;
+                indent = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
@@ -420,24 +420,24 @@ namespace OpenSea
                 Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                                (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
                                    10f;
-                Vector2 additionalVelocity = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
-                Vector2 position = sprite.Position + additionalVelocity;
+                Vector2 indent = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                Vector2 position = sprite.Position + indent;
                 Cannonball cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                        (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
                            10f;
-                additionalVelocity = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
-                position = sprite.Position + additionalVelocity;
+                indent = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                        (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
                            10f;
-                additionalVelocity = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
-                position = sprite.Position + additionalVelocity;
+                indent = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 

@@ -168,12 +168,12 @@ namespace OpenSea
         static void GenerateBootyNumbers(int decrease)
         {
             // Starts above any real capacity so the loop runs at least once.
-            int maxCargoSpace = 99999;
+            int totalGoods = 99999;
 
             // Rolls again until the eight items fit within the enemy's maxCargo. If maxCargo is
             // below 0 no roll can fit and the loop never ends; small capacities can take many
             // rolls.
-            while (maxCargoSpace > MainDatabase.EnemyShip.maxCargo)
+            while (totalGoods > MainDatabase.EnemyShip.maxCargo)
             {
 
                 int rumQuantity = CollectionOfMethods.RandomNumber(0, (20 / decrease));
@@ -185,10 +185,10 @@ namespace OpenSea
                 int boardingWeaponsQuantity = CollectionOfMethods.RandomNumber(0, (20 / decrease));
                 int cannonWeaponsQuantity = CollectionOfMethods.RandomNumber(0, (20 / decrease));
 
-                maxCargoSpace = rumQuantity + tobaccoQuantity + beefQuantity + coconutQuantity + bricksQuantity + fruitsQuantity + boardingWeaponsQuantity + cannonWeaponsQuantity;
+                totalGoods = rumQuantity + tobaccoQuantity + beefQuantity + coconutQuantity + bricksQuantity + fruitsQuantity + boardingWeaponsQuantity + cannonWeaponsQuantity;
 
                 // Only a roll that fits is stored, so the saved totals never go over maxCargo.
-                if (maxCargoSpace <= MainDatabase.EnemyShip.maxCargo)
+                if (totalGoods <= MainDatabase.EnemyShip.maxCargo)
                 {
                     rumQuantityInt = rumQuantity;
                     tobaccoQuantityInt = tobaccoQuantity;

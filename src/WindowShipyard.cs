@@ -270,7 +270,7 @@ namespace OpenSea
             }
         }
         #endregion Modes
-        #region Called in Input.cs
+        #region Called in Button.cs
         /// <summary>
         /// Method initializes new ship object.
         /// </summary>
@@ -331,7 +331,7 @@ namespace OpenSea
             PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
             ShowShipyard();
         }
-        #endregion Called in Input.cs
+        #endregion Called in Button.cs
         #region Show and Hide methods.
         /// <summary>
         /// Set visible all datamembers of this class
