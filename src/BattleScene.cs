@@ -84,7 +84,6 @@ namespace OpenSea{
 			waterTerrain17 = new WaterSprite(-1000, 2000, "Textures/waterTexture", 0);
 			waterTerrain18 = new WaterSprite(-2000, 2000, "Textures/waterTexture", 0);
 			
-			return;
 		}
 
 		public static void ChangeSceneToBattle(){
@@ -93,7 +92,6 @@ namespace OpenSea{
 			// The battle is built only after the fade finishes, because BattleFadeWait checks
 			// FadeScene.Faded on every update.
 			Engine.GameUpdated += new Engine.DelegateGameUpdated(BattleScene.BattleFadeWait);
-			return;
 		}
 		
 		
@@ -133,7 +131,6 @@ namespace OpenSea{
 				// Unsubscribing stops the battle from being built again on later updates.
 				Engine.GameUpdated -= new Engine.DelegateGameUpdated(BattleScene.BattleFadeWait);
 			}
-			return;
 		}
 
 		public static void Hide(){
@@ -158,7 +155,6 @@ namespace OpenSea{
 			waterTerrain18.Hide();
 			
 			CloudsEngine.Hide();
-			return;
 		}
 	}
 }

@@ -94,48 +94,41 @@ namespace OpenSea{
 		
 		static Button(){
 			onClickStatic = false;
-			return;
 		}
 		
 		public Button(string idleLoc, string activeLoc, string overlayLoc, int x, int y, byte functionNum){
 			InitDataMembers(idleLoc, activeLoc, overlayLoc, x, y, functionNum);
 			RegisterEventsAtFirstTime();
-			return;
 		}
 		
 		
 		public Button(string idleLoc, string activeLoc, int x, int y, byte functionNum){
 			InitDataMembers(idleLoc, activeLoc, x, y, functionNum);
 			RegisterEventsAtFirstTime();
-			return;
 		}
 		
 		
 		protected Button(string idleLoc, string activeLoc, int x, int y){
 			InitDataMembers(idleLoc, activeLoc, x, y);
 			RegisterEventsAtFirstTime();
-			return;
 		}
 		
 		
 		protected Button(string idleLoc, string activeLoc, string overlayLoc, int x, int y){
 			InitDataMembers(idleLoc, activeLoc, overlayLoc, x, y);
 			RegisterEventsAtFirstTime();
-			return;
 		}
 		
 		
 		private void InitDataMembers(string idleLoc, string activeLoc, string overlayLoc, int x, int y, byte functionNum){
 			InitDataMembers(idleLoc, activeLoc, overlayLoc, x, y);
 			this.functionNum = functionNum;
-			return;
 		}
 		
 		
 		private void InitDataMembers(string idleLoc, string activeLoc, int x, int y, byte functionNum){
 			InitDataMembers(idleLoc, activeLoc, x, y);
 			this.functionNum = functionNum;
-			return;
 		}
 		
 		
@@ -148,7 +141,6 @@ namespace OpenSea{
 			// The literal "null" marks "no hover image"; ClickHandler compares against this
 			// string, not a null reference.
 			overlayLoc = "null";
-			return;
 		}
 		
 		
@@ -159,7 +151,6 @@ namespace OpenSea{
             buttonImage = new Sprite(x, y, this.idleLoc, 0.06f);
 			mouseLock = false;
 			this.overlayLoc = overlayLoc;
-			return;
 		}
 
         /// <summary>
@@ -168,7 +159,6 @@ namespace OpenSea{
         /// </summary>
         private void RegisterEventsAtFirstTime(){
 			Engine.GameUpdated += new Engine.DelegateGameUpdated(ClickHandler);
-			return;
 		}
 		
 		
@@ -180,7 +170,6 @@ namespace OpenSea{
 			if(!this.visible){
 				RegisterEventsAtFirstTime();
 			}
-			return;
 		}
 		
 		
@@ -191,7 +180,6 @@ namespace OpenSea{
 			if(this.visible){
 				Engine.GameUpdated -= ClickHandler;
 			}
-			return;
 		}
 
         /// <summary>
@@ -483,7 +471,6 @@ namespace OpenSea{
 					Button.onClickStatic = false;
 				}
 			}
-			return;
 		}
 
         /// <summary>
@@ -501,7 +488,6 @@ namespace OpenSea{
                 // released.
                 Engine.GameUpdated += MouseReleaseWait;
             }
-			return;
 		}
 		
 		
@@ -510,7 +496,6 @@ namespace OpenSea{
 				this.mouseLock = false;
 				Engine.GameUpdated -= MouseReleaseWait;
 			}
-			return;
 		}
 
         public virtual void Hide(){
@@ -521,7 +506,6 @@ namespace OpenSea{
 				// The idle image is restored so the button does not reappear in its pressed state.
 				buttonImage.AssetName = this.idleLoc;
 			}
-			return;
 		}
 	}
 }

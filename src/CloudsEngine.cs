@@ -18,7 +18,6 @@ namespace OpenSea{
 			clouds = new Cloud[4];
 			mat = new Matrix[4];
 			colors = new Color[4][,]; 
-			return;
 		}
 		
 		
@@ -56,7 +55,6 @@ namespace OpenSea{
 			if(flag){
 				Randomize();
 			}
-			return;
 		}
 		
 		
@@ -67,7 +65,6 @@ namespace OpenSea{
 			clouds[1] = new Cloud(CollectionOfMethods.RandomNumber(500, 1000), CollectionOfMethods.RandomNumber(375, 750), CollectionOfMethods.RandomNumber(2, 4));
 			clouds[2] = new Cloud(CollectionOfMethods.RandomNumber(0, 500), CollectionOfMethods.RandomNumber(0, 375), CollectionOfMethods.RandomNumber(2, 4));
 			clouds[3] = new Cloud(CollectionOfMethods.RandomNumber(500, 1000), CollectionOfMethods.RandomNumber(375, 750), CollectionOfMethods.RandomNumber(2, 4));
-			return;
 		}
 		
 		
@@ -79,7 +76,6 @@ namespace OpenSea{
 					clouds[i].Hide();
 				}
 			}
-			return;
 		}
 		
 		
@@ -88,7 +84,6 @@ namespace OpenSea{
 			for(int i=0; i<clouds.Length; i++){
 				clouds[i].Show();
 			}
-			return;
 		}
 	}
 }

@@ -57,7 +57,6 @@ namespace OpenSea{
 			InitDataMembers(title, log);
             // New entries start hidden; the logbook window shows them when it lists subjects.
             Hide();
-			return;
 		}
 		
 		
@@ -69,7 +68,6 @@ namespace OpenSea{
 			//Function Type
 			functionNum = 6;
             this.title = new StringSprite(0, 0, title, OpenSea.Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
-			return;
 		}
 
         /// <summary>
@@ -95,20 +93,17 @@ namespace OpenSea{
                     this.buttonImage.AssetName = overlayLoc;
                 }
 			}
-			return;
 		}
 
         public override void Hide(){
 			base.Hide();
 			title.Hide();
-			return;
 		}
 		
 		
 		public override void Show(){
 			base.Show();
 			title.Show();
-			return;
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace OpenSea
         public static int currentDay = 15;
         public static int currentMonth = 3;
         public static int currentYear = 1667;
-        public static byte currentColony = (byte)0;
+        public static byte currentColony = 0;
 
         // Banks
         public struct Banks

@@ -19,7 +19,6 @@ namespace OpenSea{
             this.leftSide = new Sprite(x, y, leftSideLoc, 0.05f);
             this.middle = new Sprite(x + this.leftSide.SpriteTexture.Width, y, middleLoc, 0.05f);
             this.rightSide = new Sprite(x + this.leftSide.SpriteTexture.Width + this.middle.SpriteTexture.Width, y, rightSideLoc, 0.05f);
-			return;
 		}
 		
 		
@@ -28,35 +27,30 @@ namespace OpenSea{
 			// middle.
 			this.middle.WidthLimit -= 2;
 			this.rightSide.X -= 2;
-			return;
 		}
 		
 		
 		public void Decrease(int num){
 			this.middle.WidthLimit -= 2*num;
 			this.rightSide.X -= 2*num;
-			return;
 		}
 		
 		
 		public void Increase(){
 			this.middle.WidthLimit += 2;
 			this.rightSide.X += 2;
-			return;
 		}
 		
 		
 		public void Increase(int num){
 			this.middle.WidthLimit += 2*num;
 			this.rightSide.X += 2*num;
-			return;
 		}
 		
 		
 		public void SetToZero(){
 			this.middle.WidthLimit = 0;
 			this.rightSide.X = leftSide.X + leftSide.SpriteTexture.Width;
-			return;
 		}
 		
 		
@@ -66,7 +60,6 @@ namespace OpenSea{
 			this.rightSide.X = leftSide.X + leftSide.SpriteTexture.Width;
 			// The right cap sits right after the left cap plus the 200-pixel middle.
 			this.rightSide.X += 200;
-			return;
 		}
 		
 		
@@ -74,7 +67,6 @@ namespace OpenSea{
 			leftSide.Hide();
 			middle.Hide();
 			rightSide.Hide();
-			return;
 		}
 		
 		
@@ -82,7 +74,6 @@ namespace OpenSea{
 			leftSide.Show();
 			middle.Show();
 			rightSide.Show();
-			return;
 		}
 	}
 }

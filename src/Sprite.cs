@@ -207,12 +207,12 @@ namespace OpenSea
             // Origin is the texture centre, so position is the centre of the sprite, not its
             // top-left corner.
             if (image != null)
-                cameraSpriteBatch.Draw(image, position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
+                cameraSpriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
         }
         void DrawCameraAdditive2D(SpriteBatch cameraSpriteBatch)
         {
             if (image != null)
-                cameraSpriteBatch.Draw(image, position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
+                cameraSpriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
         }
         protected void Draw(SpriteBatch spriteBatch)
         {
@@ -220,12 +220,12 @@ namespace OpenSea
             // rectangle crops from the top-left, so a smaller limit clips the image instead of
             // squashing it.
             if (image != null)
-                spriteBatch.Draw(image, new Rectangle((int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
+                spriteBatch.Draw(image, new Rectangle((int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
         }
         protected void DrawWithScale(SpriteBatch spriteBatch)
         {
             if (image != null)
-                spriteBatch.Draw(image, position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, scale, SpriteEffects.None, layer);
+                spriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, scale, SpriteEffects.None, layer);
         }
         protected void DrawImmediate(SpriteBatch spriteBatch)
         {

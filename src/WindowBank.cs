@@ -47,16 +47,16 @@ namespace OpenSea
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/bank", 0.08f);
             windowImage.Hide();
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/xOverlay", 630, 230,(byte)5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/xOverlay", 630, 230, 5);
             closeButton.Hide();
 
             totalDeposit = new StringSprite(320, 340, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             totalDeposit.Hide();
 
-            putOnDeposit = new Button("Sprites/interface/buttons/window/putDeposit", "Sprites/interface/buttons/window/putDeposit","Sprites/interface/buttons/window/putDepositOverlay", 320, 370, (byte)20);
+            putOnDeposit = new Button("Sprites/interface/buttons/window/putDeposit", "Sprites/interface/buttons/window/putDeposit","Sprites/interface/buttons/window/putDepositOverlay", 320, 370, 20);
             putOnDeposit.Hide();
 
-            withdrawal = new Button("Sprites/interface/buttons/window/withdrawal", "Sprites/interface/buttons/window/withdrawal", "Sprites/interface/buttons/window/withdrawalOverlay",320, 370, (byte)13);
+            withdrawal = new Button("Sprites/interface/buttons/window/withdrawal", "Sprites/interface/buttons/window/withdrawal", "Sprites/interface/buttons/window/withdrawalOverlay",320, 370, 13);
             withdrawal.Hide();
 
 
@@ -65,19 +65,19 @@ namespace OpenSea
 
             creditSum = 0;
             depositSum = 0;
-            increaseCredit = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward","Sprites/interface/buttons/window/forwardOverlay", 580, 455, (byte)14);
+            increaseCredit = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward","Sprites/interface/buttons/window/forwardOverlay", 580, 455, 14);
             increaseCredit.Hide();
 
-            decreaseCredit = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay",550, 455, (byte)15);
+            decreaseCredit = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay",550, 455, 15);
             decreaseCredit.Hide();
 
-            increaseDeposit = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forwardOverlay",580, 358, (byte)18);
+            increaseDeposit = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forwardOverlay",580, 358, 18);
             increaseDeposit.Hide();
 
-            decreaseDeposit = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay",550, 358, (byte)19);
+            decreaseDeposit = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay",550, 358, 19);
             decreaseDeposit.Hide();
 
-            takeCredit = new Button("Sprites/interface/buttons/window/take", "Sprites/interface/buttons/window/take", "Sprites/interface/buttons/window/takeOverlay", 320, 470, (byte)16);
+            takeCredit = new Button("Sprites/interface/buttons/window/take", "Sprites/interface/buttons/window/take", "Sprites/interface/buttons/window/takeOverlay", 320, 470, 16);
             takeCredit.Hide();
 
             returnCredit = new StringSprite(320, 440, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
@@ -85,7 +85,7 @@ namespace OpenSea
 
             // Uses the same spot as the credit text; returnCredit and credit are toggled by the
             // Zero/NonZero methods.
-            returnCreditButton = new Button("Sprites/interface/buttons/window/returnCredit", "Sprites/interface/buttons/window/returnCredit", "Sprites/interface/buttons/window/returnCreditOverlay",320, windowImage.Y+290, (byte)17);
+            returnCreditButton = new Button("Sprites/interface/buttons/window/returnCredit", "Sprites/interface/buttons/window/returnCredit", "Sprites/interface/buttons/window/returnCreditOverlay",320, windowImage.Y+290, 17);
             returnCreditButton.Hide();
 
         }

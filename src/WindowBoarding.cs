@@ -146,8 +146,8 @@ namespace OpenSea
         /// </summary>
         static byte PlayerCrewKilledRate()
         {
-            float playerWeapons = (float)MainDatabase.CargoGoods.weaponsQuantity;
-            float playerCrew = (float)MainDatabase.PlayerShip.currentCrew;
+            float playerWeapons = MainDatabase.CargoGoods.weaponsQuantity;
+            float playerCrew = MainDatabase.PlayerShip.currentCrew;
 
             if (playerWeapons / playerCrew >= 1) return 1;
             if (playerWeapons / playerCrew >= 0.5 && playerWeapons/playerCrew < 1) return 2;

@@ -32,7 +32,7 @@ namespace OpenSea
             // Starts at y 650, below the visible area, so it can slide up from there.
             windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/cargo", 0.07f);
             windowImage.Hide();
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
             closeButton.Hide();
 
             // The labels start at x 0; DrawContent places them relative to the window before they

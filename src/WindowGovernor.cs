@@ -39,7 +39,7 @@ namespace OpenSea
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/governor", 0.08f);
             windowImage.Hide();
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
             closeButton.Hide();
 
             issueText = new StringSprite(windowImage.X + 70, windowImage.Y + 170, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
@@ -48,16 +48,16 @@ namespace OpenSea
             acquireText = new StringSprite(windowImage.X + 70, windowImage.Y + 280, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             acquireText.Hide();
 
-            issueSpain = new Button("Sprites/interface/buttons/window/governor/issue", "Sprites/interface/buttons/window/governor/issue", 578, 350, (byte)59);
+            issueSpain = new Button("Sprites/interface/buttons/window/governor/issue", "Sprites/interface/buttons/window/governor/issue", 578, 350, 59);
             issueSpain.Hide();
 
-            issueEngland = new Button("Sprites/interface/buttons/window/governor/issue", "Sprites/interface/buttons/window/governor/issue", 578, 350, (byte)60);
+            issueEngland = new Button("Sprites/interface/buttons/window/governor/issue", "Sprites/interface/buttons/window/governor/issue", 578, 350, 60);
             issueEngland.Hide();
 
-            acquireSpain = new Button("Sprites/interface/buttons/window/governor/acquire", "Sprites/interface/buttons/window/governor/acquire", 565, 460, (byte)57);
+            acquireSpain = new Button("Sprites/interface/buttons/window/governor/acquire", "Sprites/interface/buttons/window/governor/acquire", 565, 460, 57);
             acquireSpain.Hide();
 
-            acquireEngland = new Button("Sprites/interface/buttons/window/governor/acquire", "Sprites/interface/buttons/window/governor/acquire", 565, 460, (byte)58);
+            acquireEngland = new Button("Sprites/interface/buttons/window/governor/acquire", "Sprites/interface/buttons/window/governor/acquire", 565, 460, 58);
             acquireEngland.Hide();
         }
         #endregion

@@ -21,7 +21,6 @@ namespace OpenSea{
 			notAvailable = new StringSprite(windowImage.X + 120, windowImage.Y + 200,
 			                                "Not available in this version", Constants.ContentConsts.theContentManager.Load<Microsoft.Xna.Framework.Graphics.SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			notAvailable.Hide();
-			return;
 		}
 		
 		
@@ -29,13 +28,11 @@ namespace OpenSea{
 			// Show subscribes every time it is called; calling Show twice without Hide adds a
 			// second handler.
 			Engine.GameUpdated += new Engine.DelegateGameUpdated(WindowPrison.UpdateContent);
-			return;
 		}
 		
 		
 		public static void KillEvents(){
 			Engine.GameUpdated -= new Engine.DelegateGameUpdated(WindowPrison.UpdateContent);
-			return;
 		}
 
 		private static void UpdateContent(){
@@ -43,7 +40,6 @@ namespace OpenSea{
 			if(closeButton.OnClick){
 				Hide();
 			}
-			return;
 		}
 		
 		
@@ -54,7 +50,6 @@ namespace OpenSea{
 			closeButton.Show();
 			windowImage.Show();
 			notAvailable.Show();
-			return;
 		}
 		
 		
@@ -65,7 +60,6 @@ namespace OpenSea{
 			closeButton.Hide();
 			windowImage.Hide();
 			notAvailable.Hide();
-			return;
 		}
 	}
 }

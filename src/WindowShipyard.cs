@@ -43,7 +43,7 @@ namespace OpenSea
                 "Sprites/interface/windowsBg/shipyard", 0.08f);
             windowImage.Hide();
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x",
-                630, 230, (byte)5);
+                630, 230, 5);
             closeButton.Hide();
             shipHealth = new StringSprite(windowImage.X + 115, windowImage.Y + 290, "", 
                 ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), 
@@ -88,40 +88,40 @@ namespace OpenSea
 
             repair = new Button("Sprites/interface/buttons/window/repair",
                 "Sprites/interface/buttons/window/repair", 
-                windowImage.X + 300, windowImage.Y + 300, (byte)46);
+                windowImage.X + 300, windowImage.Y + 300, 46);
             repair.Hide();
             // The real repair cost is computed each time Show runs.
             repairCostSum = 0;  // no cost
             shipPriceSum = 0;   // no cost
             barque = new Button("Sprites/interface/buttons/window/shipyardIcons/shipIcon",
                 "Sprites/interface/buttons/window/shipyardIcons/shipIcon", 
-                windowImage.X + 50, windowImage.Y + 150, (byte)50);
+                windowImage.X + 50, windowImage.Y + 150, 50);
             barque.Hide();
             caravel = new Button("Sprites/interface/buttons/window/shipyardIcons/shipIcon",
                  "Sprites/interface/buttons/window/shipyardIcons/shipIcon",
-                 windowImage.X + 140, windowImage.Y + 150, (byte)49);
+                 windowImage.X + 140, windowImage.Y + 150, 49);
             caravel.Hide();
             fleut = new Button("Sprites/interface/buttons/window/shipyardIcons/shipIcon", 
                 "Sprites/interface/buttons/window/shipyardIcons/shipIcon", 
-                windowImage.X + 230, windowImage.Y + 150, (byte)48);
+                windowImage.X + 230, windowImage.Y + 150, 48);
             fleut.Hide();
             galleon = new Button("Sprites/interface/buttons/window/shipyardIcons/shipIcon",
                 "Sprites/interface/buttons/window/shipyardIcons/shipIcon", 
-                windowImage.X + 320, windowImage.Y + 150, (byte)47);
+                windowImage.X + 320, windowImage.Y + 150, 47);
             galleon.Hide();
             // buyShipPassive and buyShip sit at the same spot, and ShowTradeMode shows exactly one
             // of them.
             buyShipPassive = new Button("Sprites/interface/buttons/window/shipyardIcons/buyPassive", 
                 "Sprites/interface/buttons/window/shipyardIcons/buyPassive", 
-                windowImage.X + 60, windowImage.Y + 310, (byte)52);
+                windowImage.X + 60, windowImage.Y + 310, 52);
             buyShipPassive.Hide();
             buyShip = new Button("Sprites/interface/buttons/window/shipyardIcons/buy", 
                 "Sprites/interface/buttons/window/shipyardIcons/buy", 
-                windowImage.X + 60, windowImage.Y + 310, (byte)51);
+                windowImage.X + 60, windowImage.Y + 310, 51);
             buyShip.Hide();
             goBack = new Button("Sprites/interface/buttons/window/shipyardIcons/backShipyard",
                  "Sprites/interface/buttons/window/shipyardIcons/backShipyard",
-                 windowImage.X + 120, windowImage.Y + 310, (byte)53);
+                 windowImage.X + 120, windowImage.Y + 310, 53);
             goBack.Hide();
             shipBigIcon = new Sprite(windowImage.X + 45, windowImage.Y + 145,
                 "Sprites/interface/ships/billander", 0.04f);

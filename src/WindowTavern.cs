@@ -48,7 +48,7 @@ namespace OpenSea
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/tavern", 0.08f);
             windowImage.Hide();
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230,(byte)5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
             closeButton.Hide();
 
             hireNum = 0;
@@ -69,16 +69,16 @@ namespace OpenSea
             newsText = new StringSprite(320, 470, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             newsText.Hide();
 
-            hireCrewButton = new Button("Sprites/interface/buttons/window/hireCrew", "Sprites/interface/buttons/window/hireCrew", 548, 388, (byte)42);
+            hireCrewButton = new Button("Sprites/interface/buttons/window/hireCrew", "Sprites/interface/buttons/window/hireCrew", 548, 388, 42);
             hireCrewButton.Hide();
 
-            hearTheNewsButton = new Button("Sprites/interface/buttons/window/tavernNews", "Sprites/interface/buttons/window/tavernNews", 520, 477, (byte)43);
+            hearTheNewsButton = new Button("Sprites/interface/buttons/window/tavernNews", "Sprites/interface/buttons/window/tavernNews", 520, 477, 43);
             hearTheNewsButton.Hide();
 
-            increaseCrewButton = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", 575, 355,(byte)44);
+            increaseCrewButton = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", 575, 355, 44);
             increaseCrewButton.Hide();
 
-            decreaseCrewButton = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", 545, 355,(byte)45);
+            decreaseCrewButton = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", 545, 355, 45);
             decreaseCrewButton.Hide();
         }
         #endregion
