@@ -253,35 +253,35 @@ namespace OpenSea
             #endregion
 
             #region Positions
-            bank.X = 530;
-            bank.Y = 145;
+            bank.X = BuildingCoordinates.SantoDomingo.santoDomingoBankX;
+            bank.Y = BuildingCoordinates.SantoDomingo.santoDomingoBankY;
 
-            church.X = 325;
-            church.Y = 225;
+            church.X = BuildingCoordinates.SantoDomingo.santoDomingoChurchX;
+            church.Y = BuildingCoordinates.SantoDomingo.santoDomingoChurchY;
 
-            cityHall.X = 591;
-            cityHall.Y = 217;
+            cityHall.X = BuildingCoordinates.SantoDomingo.santoDomingoCityHallX;
+            cityHall.Y = BuildingCoordinates.SantoDomingo.santoDomingoCityHallY;
 
-            decoration.X = 545;
-            decoration.Y = 353;
+            decoration.X = BuildingCoordinates.SantoDomingo.santoDomingoDecorationX;
+            decoration.Y = BuildingCoordinates.SantoDomingo.santoDomingoDecorationY;
 
-            prison.X = 210;
-            prison.Y = 210;
+            prison.X = BuildingCoordinates.SantoDomingo.santoDomingoPrisonX;
+            prison.Y = BuildingCoordinates.SantoDomingo.santoDomingoPrisonY;
 
-            shipyard.X = 250;
-            shipyard.Y = 450;
+            shipyard.X = BuildingCoordinates.SantoDomingo.santoDomingoShipyardX;
+            shipyard.Y = BuildingCoordinates.SantoDomingo.santoDomingoShipyardY;
 
-            store.X = 330;
-            store.Y = 365;
+            store.X = BuildingCoordinates.SantoDomingo.santoDomingoStoreX;
+            store.Y = BuildingCoordinates.SantoDomingo.santoDomingoStoreY;
 
-            tavern.X = 460;
-            tavern.Y = 390;
+            tavern.X = BuildingCoordinates.SantoDomingo.santoDomingoTavernX;
+            tavern.Y = BuildingCoordinates.SantoDomingo.santoDomingoTavernY;
 
-            nationFlag1.X = 635;
-            nationFlag1.Y = 218;
+            nationFlag1.X = BuildingCoordinates.SantoDomingo.santoDomingoFlag1X;
+            nationFlag1.Y = BuildingCoordinates.SantoDomingo.santoDomingoFlag1Y;
 
-            nationFlag2.X = 695;
-            nationFlag2.Y = 315;
+            nationFlag2.X = BuildingCoordinates.SantoDomingo.santoDomingoFlag2X;
+            nationFlag2.Y = BuildingCoordinates.SantoDomingo.santoDomingoFlag2Y;
 
             waves.X = -5;
             waves.Y = 500;
@@ -294,26 +294,26 @@ namespace OpenSea
         /// </summary>
         static void SetSantoDomingoSplashBoxes()
         {
-            bankSplashBoxX = 529;
-            bankSplashBoxY = 180;
+            bankSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoBankSplashBoxX;
+            bankSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoBankSplashBoxY;
 
-            churchSplashBoxX = 330;
-            churchSplashBoxY = 170;
+            churchSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoChurchSplashBoxX;
+            churchSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoChurchSplashBoxY;
 
-            cityHallSplashBoxX = 609;
-            cityHallSplashBoxY = 187;
+            cityHallSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoCityHallSplashBoxX;
+            cityHallSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoCityHallSplashBoxY;
 
-            shipyardSplashBoxX = 220;
-            shipyardSplashBoxY = 400;
+            shipyardSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoShipyardSplashBoxX;
+            shipyardSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoShipyardSplashBoxY;
 
-            storeSplashBoxX = 310;
-            storeSplashBoxY = 330;
+            storeSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoStoreSplashBoxX;
+            storeSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoStoreSplashBoxY;
 
-            tavernSplashBoxX = 447;
-            tavernSplashBoxY = 334;
+            tavernSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoTavernSplashBoxX;
+            tavernSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoTavernSplashBoxY;
 
-            prisonSplashBoxX = 180;
-            prisonSplashBoxY = 150;
+            prisonSplashBoxX = SplashBoxes.SantoDomingo.santoDomingoPrisonSplashBoxX;
+            prisonSplashBoxY = SplashBoxes.SantoDomingo.santoDomingoPrisonSplashBoxY;
         }
 
         /// <summary>
@@ -392,35 +392,35 @@ namespace OpenSea
             #endregion
 
             #region Positions
-            bank.X = 690;
-            bank.Y = 274;
+            bank.X = BuildingCoordinates.PortRoyal.portRoyalBankX;
+            bank.Y = BuildingCoordinates.PortRoyal.portRoyalBankY;
 
-            church.X = 245;
-            church.Y = 170;
+            church.X = BuildingCoordinates.PortRoyal.portRoyalChurchX;
+            church.Y = BuildingCoordinates.PortRoyal.portRoyalChurchY;
 
-            cityHall.X = 377;
-            cityHall.Y = 200;
+            cityHall.X = BuildingCoordinates.PortRoyal.portRoyalCityHallX;
+            cityHall.Y = BuildingCoordinates.PortRoyal.portRoyalCityHallY;
 
-            decoration.X = 420;
-            decoration.Y = 435;
+            decoration.X = BuildingCoordinates.PortRoyal.portRoyalDecorationX;
+            decoration.Y = BuildingCoordinates.PortRoyal.portRoyalDecorationY;
 
-            prison.X = 74;
-            prison.Y = 313;
+            prison.X = BuildingCoordinates.PortRoyal.portRoyalPrisonX;
+            prison.Y = BuildingCoordinates.PortRoyal.portRoyalPrisonY;
 
-            shipyard.X = 250;
-            shipyard.Y = 450;
+            shipyard.X = BuildingCoordinates.PortRoyal.portRoyalShipyardX;
+            shipyard.Y = BuildingCoordinates.PortRoyal.portRoyalShipyardY;
 
-            store.X = 550;
-            store.Y = 378;
+            store.X = BuildingCoordinates.PortRoyal.portRoyalStoreX;
+            store.Y = BuildingCoordinates.PortRoyal.portRoyalStoreY;
 
-            tavern.X = 230;
-            tavern.Y = 280;
+            tavern.X = BuildingCoordinates.PortRoyal.portRoyalTavernX;
+            tavern.Y = BuildingCoordinates.PortRoyal.portRoyalTavernY;
 
-            nationFlag1.X = 372;
-            nationFlag1.Y = 238;
+            nationFlag1.X = BuildingCoordinates.PortRoyal.portRoyalFlag1X;
+            nationFlag1.Y = BuildingCoordinates.PortRoyal.portRoyalFlag1Y;
 
-            nationFlag2.X = 482;
-            nationFlag2.Y = 273;
+            nationFlag2.X = BuildingCoordinates.PortRoyal.portRoyalFlag2X;
+            nationFlag2.Y = BuildingCoordinates.PortRoyal.portRoyalFlag2Y;
 
             waves.X = -5;
             waves.Y = 500;
@@ -429,26 +429,26 @@ namespace OpenSea
 
         static void SetPortRoyalSplashBoxes()
         {
-            bankSplashBoxX = 700;
-            bankSplashBoxY = 325;
+            bankSplashBoxX = SplashBoxes.PortRoyal.portRoyalBankSplashBoxX;
+            bankSplashBoxY = SplashBoxes.PortRoyal.portRoyalBankSplashBoxY;
 
-            churchSplashBoxX = 235;
-            churchSplashBoxY = 130;
+            churchSplashBoxX = SplashBoxes.PortRoyal.portRoyalChurchSplashBoxX;
+            churchSplashBoxY = SplashBoxes.PortRoyal.portRoyalChurchSplashBoxY;
 
-            cityHallSplashBoxX = 425;
-            cityHallSplashBoxY = 165;
+            cityHallSplashBoxX = SplashBoxes.PortRoyal.portRoyalCityHallSplashBoxX;
+            cityHallSplashBoxY = SplashBoxes.PortRoyal.portRoyalCityHallSplashBoxY;
 
-            shipyardSplashBoxX = 240;
-            shipyardSplashBoxY = 415;
+            shipyardSplashBoxX = SplashBoxes.PortRoyal.portRoyalShipyardSplashBoxX;
+            shipyardSplashBoxY = SplashBoxes.PortRoyal.portRoyalShipyardSplashBoxY;
 
-            storeSplashBoxX = 545;
-            storeSplashBoxY = 350;
+            storeSplashBoxX = SplashBoxes.PortRoyal.portRoyalStoreSplashBoxX;
+            storeSplashBoxY = SplashBoxes.PortRoyal.portRoyalStoreSplashBoxY;
 
-            tavernSplashBoxX = 253;
-            tavernSplashBoxY = 360;
+            tavernSplashBoxX = SplashBoxes.PortRoyal.portRoyalTavernSplashBoxX;
+            tavernSplashBoxY = SplashBoxes.PortRoyal.portRoyalTavernSplashBoxY;
 
-            prisonSplashBoxX = 50;
-            prisonSplashBoxY = 278;
+            prisonSplashBoxX = SplashBoxes.PortRoyal.portRoyalPrisonSplashBoxX;
+            prisonSplashBoxY = SplashBoxes.PortRoyal.portRoyalPrisonSplashBoxY;
         }
 
         static void UpdatePortRoyalInfo()
