@@ -274,46 +274,46 @@ namespace OpenSea
 
             public static void ChangePlayerShipToGalleon()
             {
-                accelerationRate = 0.05f;
-                maxSpeed = 2.0f;
-                maxCargo = 200;
-                cannonsPower = 20;
-                maxCrew = 200;
-                maxHealth = 500;
-                shipType = "galleon";
+                accelerationRate = Constants.ShipTypes.Galleon.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Galleon.maxSpeed;
+                maxCargo = Constants.ShipTypes.Galleon.maxCargo;
+                cannonsPower = Constants.ShipTypes.Galleon.cannonsPower;
+                maxCrew = Constants.ShipTypes.Galleon.maxCrew;
+                maxHealth = Constants.ShipTypes.Galleon.maxHealth;
+                shipType = Constants.ShipTypes.Galleon.name;
             }
 
             public static void ChangePlayerShipToFleut()
             {
-                accelerationRate = 0.02f;
-                maxSpeed = 2.0f;
-                maxCargo = 300;
-                cannonsPower = 12;
-                maxCrew = 80;
-                maxHealth = 300;
-                shipType = "fleut";
+                accelerationRate = Constants.ShipTypes.Fleut.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Fleut.maxSpeed;
+                maxCargo = Constants.ShipTypes.Fleut.maxCargo;
+                cannonsPower = Constants.ShipTypes.Fleut.cannonsPower;
+                maxCrew = Constants.ShipTypes.Fleut.maxCrew;
+                maxHealth = Constants.ShipTypes.Fleut.maxHealth;
+                shipType = Constants.ShipTypes.Fleut.name;
             }
 
             public static void ChangePlayerShipToCaravel()
             {
-                accelerationRate = 0.08f;
-                maxSpeed = 3.0f;
-                maxCargo = 100;
-                cannonsPower = 10;
-                maxCrew = 100;
-                maxHealth = 300;
-                shipType = "caravel";
+                accelerationRate = Constants.ShipTypes.Caravel.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Caravel.maxSpeed;
+                maxCargo = Constants.ShipTypes.Caravel.maxCargo;
+                cannonsPower = Constants.ShipTypes.Caravel.cannonsPower;
+                maxCrew = Constants.ShipTypes.Caravel.maxCrew;
+                maxHealth = Constants.ShipTypes.Caravel.maxHealth;
+                shipType = Constants.ShipTypes.Caravel.name;
             }
 
             public static void ChangePlayerShipToBarque()
             {
-                accelerationRate = 0.01f;
-                maxSpeed = 3.0f;
-                maxCargo = 50;
-                cannonsPower = 5;
-                maxCrew = 50;
-                maxHealth = 100;
-                shipType = "barque";
+                accelerationRate = Constants.ShipTypes.Barque.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Barque.maxSpeed;
+                maxCargo = Constants.ShipTypes.Barque.maxCargo;
+                cannonsPower = Constants.ShipTypes.Barque.cannonsPower;
+                maxCrew = Constants.ShipTypes.Barque.maxCrew;
+                maxHealth = Constants.ShipTypes.Barque.maxHealth;
+                shipType = Constants.ShipTypes.Barque.name;
             }
         }
 
@@ -340,13 +340,13 @@ namespace OpenSea
 
             public static void ChangeEnemyShipToGalleon()
             {
-                accelerationRate = 0.05f;
-                maxSpeed = 2.0f;
-                maxCargo = 200;
-                cannonsPower = 20;
-                maxCrew = 200;
-                maxHealth = 500;
-                shipType = "galleon";
+                accelerationRate = Constants.ShipTypes.Galleon.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Galleon.maxSpeed;
+                maxCargo = Constants.ShipTypes.Galleon.maxCargo;
+                cannonsPower = Constants.ShipTypes.Galleon.cannonsPower;
+                maxCrew = Constants.ShipTypes.Galleon.maxCrew;
+                maxHealth = Constants.ShipTypes.Galleon.maxHealth;
+                shipType = Constants.ShipTypes.Galleon.name;
                 // Each enemy ship change rolls a fresh crew from the new maxCrew, so GenerateCrew
                 // is only needed to reroll without changing type.
                 currentCrew = (CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1));
@@ -354,37 +354,37 @@ namespace OpenSea
 
             public static void ChangeEnemyShipToFleut()
             {
-                accelerationRate = 0.02f;
-                maxSpeed = 2.0f;
-                maxCargo = 300;
-                cannonsPower = 12;
-                maxCrew = 80;
-                maxHealth = 300;
-                shipType = "fleut";
+                accelerationRate = Constants.ShipTypes.Fleut.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Fleut.maxSpeed;
+                maxCargo = Constants.ShipTypes.Fleut.maxCargo;
+                cannonsPower = Constants.ShipTypes.Fleut.cannonsPower;
+                maxCrew = Constants.ShipTypes.Fleut.maxCrew;
+                maxHealth = Constants.ShipTypes.Fleut.maxHealth;
+                shipType = Constants.ShipTypes.Fleut.name;
                 currentCrew = (CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1));
             }
 
             public static void ChangeEnemyShipToCaravel()
             {
-                accelerationRate = 0.08f;
-                maxSpeed = 3.0f;
-                maxCargo = 100;
-                cannonsPower = 10;
-                maxCrew = 100;
-                maxHealth = 300;
-                shipType = "caravel";
+                accelerationRate = Constants.ShipTypes.Caravel.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Caravel.maxSpeed;
+                maxCargo = Constants.ShipTypes.Caravel.maxCargo;
+                cannonsPower = Constants.ShipTypes.Caravel.cannonsPower;
+                maxCrew = Constants.ShipTypes.Caravel.maxCrew;
+                maxHealth = Constants.ShipTypes.Caravel.maxHealth;
+                shipType = Constants.ShipTypes.Caravel.name;
                 currentCrew = (CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1));
             }
 
             public static void ChangeEnemyShipToBarque()
             {
-                accelerationRate = 0.01f;
-                maxSpeed = 3.0f;
-                maxCargo = 50;
-                cannonsPower = 5;
-                maxCrew = 50;
-                maxHealth = 100;
-                shipType = "barque";
+                accelerationRate = Constants.ShipTypes.Barque.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Barque.maxSpeed;
+                maxCargo = Constants.ShipTypes.Barque.maxCargo;
+                cannonsPower = Constants.ShipTypes.Barque.cannonsPower;
+                maxCrew = Constants.ShipTypes.Barque.maxCrew;
+                maxHealth = Constants.ShipTypes.Barque.maxHealth;
+                shipType = Constants.ShipTypes.Barque.name;
                 currentCrew = (CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1));
             }
         }

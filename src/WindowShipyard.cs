@@ -179,13 +179,13 @@ namespace OpenSea
         {
             tradeState = 0;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
-            shipType.Text = "galleon";
-            cannonsPower.Text = "Cannons power: " + 20;
-            accelerationRate.Text = "Acceleration: " + 0.05f;
-            maxCargo.Text = "Cargo capacity: " + 200;
-            maxCrew.Text = "Max crew: " + 200;
-            maxHealth.Text = "Max health: " + 500;
-            maxSpeed.Text = "Max speed: " + 2f;
+            shipType.Text = ShipTypes.Galleon.name;
+            cannonsPower.Text = "Cannons power: " + ShipTypes.Galleon.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + ShipTypes.Galleon.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + ShipTypes.Galleon.maxCargo;
+            maxCrew.Text = "Max crew: " + ShipTypes.Galleon.maxCrew;
+            maxHealth.Text = "Max health: " + ShipTypes.Galleon.maxHealth;
+            maxSpeed.Text = "Max speed: " + ShipTypes.Galleon.maxSpeed;
             shipPrice.Text = "Price: 10000";
             // shipPriceSum, not the price text, is what gets checked against the balance and
             // charged by BuyShip.
@@ -196,13 +196,13 @@ namespace OpenSea
         {
             tradeState = 2;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
-            shipType.Text = "caravel";
-            cannonsPower.Text = "Cannons power: " + 10;
-            accelerationRate.Text = "Acceleration: " + 0.08f;
-            maxCargo.Text = "Cargo capacity: " + 100;
-            maxCrew.Text = "Max crew: " + 100;
-            maxHealth.Text = "Max health: " + 300;
-            maxSpeed.Text = "Max speed: " + 3f;
+            shipType.Text = ShipTypes.Caravel.name;
+            cannonsPower.Text = "Cannons power: " + ShipTypes.Caravel.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + ShipTypes.Caravel.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + ShipTypes.Caravel.maxCargo;
+            maxCrew.Text = "Max crew: " + ShipTypes.Caravel.maxCrew;
+            maxHealth.Text = "Max health: " + ShipTypes.Caravel.maxHealth;
+            maxSpeed.Text = "Max speed: " + ShipTypes.Caravel.maxSpeed;
             shipPrice.Text = "Price: 400";
             shipPriceSum = 400;
             ShowTradeMode();
@@ -211,13 +211,13 @@ namespace OpenSea
         {
             tradeState = 1;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
-            shipType.Text = "fleut";
-            cannonsPower.Text = "Cannons power: " + 12;
-            accelerationRate.Text = "Acceleration: " + 0.02f;
-            maxCargo.Text = "Cargo capacity: " + 300;
-            maxCrew.Text = "Max crew: " + 80;
-            maxHealth.Text = "Max health: " + 300;
-            maxSpeed.Text = "Max speed: " + 2f;
+            shipType.Text = ShipTypes.Fleut.name;
+            cannonsPower.Text = "Cannons power: " + ShipTypes.Fleut.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + ShipTypes.Fleut.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + ShipTypes.Fleut.maxCargo;
+            maxCrew.Text = "Max crew: " + ShipTypes.Fleut.maxCrew;
+            maxHealth.Text = "Max health: " + ShipTypes.Fleut.maxHealth;
+            maxSpeed.Text = "Max speed: " + ShipTypes.Fleut.maxSpeed;
             shipPrice.Text = "Price: 300";
             shipPriceSum = 300;
             ShowTradeMode();
@@ -226,13 +226,13 @@ namespace OpenSea
         {
             tradeState = 3;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
-            shipType.Text = "barque";
-            cannonsPower.Text = "Cannons power: " + 5;
-            accelerationRate.Text = "Acceleration: " + 0.01f;
-            maxCargo.Text = "Cargo capacity: " + 50;
-            maxCrew.Text = "Max crew: " + 50;
-            maxHealth.Text = "Max health: " + 100;
-            maxSpeed.Text = "Max speed: " + 3f;
+            shipType.Text = ShipTypes.Barque.name;
+            cannonsPower.Text = "Cannons power: " + ShipTypes.Barque.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + ShipTypes.Barque.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + ShipTypes.Barque.maxCargo;
+            maxCrew.Text = "Max crew: " + ShipTypes.Barque.maxCrew;
+            maxHealth.Text = "Max health: " + ShipTypes.Barque.maxHealth;
+            maxSpeed.Text = "Max speed: " + ShipTypes.Barque.maxSpeed;
             shipPrice.Text = "Price: 200";
             shipPriceSum = 200;
             ShowTradeMode();
