@@ -61,7 +61,7 @@ namespace OpenSea
 
             // The month is placed 5 pixels past the two day digits, so the day sprites must exist
             // first.
-            monthN = new Sprite(115 + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + 5 + indentX, 65, "Sprites/interface/months/" + MainDatabase.currentMonth, 0.09f);
+            monthN = new Sprite(InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + InterfaceConsts.monthInfoIndentX + indentX, InterfaceConsts.dateInfoY, "Sprites/interface/months/" + MainDatabase.currentMonth, 0.09f);
 
             year = ConvertYearNumToArray(MainDatabase.currentYear);
 
@@ -80,10 +80,10 @@ namespace OpenSea
 
             // Each year digit sits after all earlier images plus an 11 pixel gap, so monthN must
             // be built before this.
-            yearDigitN0 = new Sprite(indentX + 115 + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + 11, 65, "Sprites/interface/numbers/" + year[0], 0.09f);
-            yearDigitN1 = new Sprite(indentX + 115 + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + 11 + yearDigitN0.SpriteTexture.Width, 65, "Sprites/interface/numbers/" + year[1], 0.09f);
-            yearDigitN2 = new Sprite(indentX + 115 + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + 11 + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width, 65, "Sprites/interface/numbers/" + year[2], 0.09f);
-            yearDigitN3 = new Sprite(indentX + 115 + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + 11 + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width + yearDigitN2.SpriteTexture.Width, 65, "Sprites/interface/numbers/" + year[3], 0.09f);
+            yearDigitN0 = new Sprite(indentX + InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + InterfaceConsts.yearInfoIndentX, InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[0], 0.09f);
+            yearDigitN1 = new Sprite(indentX + InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width, InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[1], 0.09f);
+            yearDigitN2 = new Sprite(indentX + InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width, InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[2], 0.09f);
+            yearDigitN3 = new Sprite(indentX + InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width + yearDigitN2.SpriteTexture.Width, InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[3], 0.09f);
         }
 
         public static void SetDigitsDay(int n0, int n1)
@@ -95,8 +95,8 @@ namespace OpenSea
             }
 
             // Digits come from the static day array, not from n0 and n1.
-            dayDigitN0 = new Sprite(indentX + 115, 65, "Sprites/interface/numbers/" + day[0], 0.09f);
-            dayDigitN1 = new Sprite(indentX + 115 + dayDigitN0.SpriteTexture.Width, 65, "Sprites/interface/numbers/" + day[1], 0.09f);
+            dayDigitN0 = new Sprite(indentX + InterfaceConsts.dateInfoX, InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + day[0], 0.09f);
+            dayDigitN1 = new Sprite(indentX + InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width, InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + day[1], 0.09f);
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using OpenSea.Constants;
+
 namespace OpenSea
 {
     /// <summary>
@@ -45,15 +47,15 @@ namespace OpenSea
 
 
             // The badge starts on the Santo_Domingo art.
-            locationNameBadge = new Sprite(620, 600, "Sprites/interface/names/Santo_Domingo", 0.09f);
+            locationNameBadge = new Sprite(InterfaceConsts.nameBadgeX, InterfaceConsts.nameBadgeY, "Sprites/interface/names/Santo_Domingo", 0.09f);
             	locationNameBadge.Hide();
 
-            logbookButton = new Button("Sprites/interface/buttons/navbar/menu_logbook", "Sprites/interface/buttons/navbarActive/menu_logbook", 635, 51, 2);
-            menuButton = new Button("Sprites/interface/buttons/navbar/menu_menu", "Sprites/interface/buttons/navbarActive/menu_menu", 830, 48, 4);
-            cargoButton = new Button("Sprites/interface/buttons/navbar/menu_cargo", "Sprites/interface/buttons/navbarActive/menu_cargo", 573, 47, 0);
-            relationsButton = new Button("Sprites/interface/buttons/navbar/menu_relations", "Sprites/interface/buttons/navbarActive/menu_relations", 705, 48, 1);
-            shipButton = new Button("Sprites/interface/buttons/navbar/menu_ship", "Sprites/interface/buttons/navbarActive/menu_ship", 778, 46, 3);
-            inventoryButton = new Button("Sprites/interface/buttons/navbar/menu_inventory", "Sprites/interface/buttons/navbarActive/menu_inventory", 502, 52, 8);
+            logbookButton = new Button("Sprites/interface/buttons/navbar/menu_logbook", "Sprites/interface/buttons/navbarActive/menu_logbook", InterfaceConsts.logbookButtonX, InterfaceConsts.logbookButtonY, 2);
+            menuButton = new Button("Sprites/interface/buttons/navbar/menu_menu", "Sprites/interface/buttons/navbarActive/menu_menu", InterfaceConsts.menuButtonX, InterfaceConsts.menuButtonY, 4);
+            cargoButton = new Button("Sprites/interface/buttons/navbar/menu_cargo", "Sprites/interface/buttons/navbarActive/menu_cargo", InterfaceConsts.cargoButtonX, InterfaceConsts.cargoButtonY, 0);
+            relationsButton = new Button("Sprites/interface/buttons/navbar/menu_relations", "Sprites/interface/buttons/navbarActive/menu_relations", InterfaceConsts.relationsButtonX, InterfaceConsts.relationsButtonY, 1);
+            shipButton = new Button("Sprites/interface/buttons/navbar/menu_ship", "Sprites/interface/buttons/navbarActive/menu_ship", InterfaceConsts.shipButtonX, InterfaceConsts.shipButtonY, 3);
+            inventoryButton = new Button("Sprites/interface/buttons/navbar/menu_inventory", "Sprites/interface/buttons/navbarActive/menu_inventory", InterfaceConsts.inventoryButtonX, InterfaceConsts.inventoryButtonY, 8);
             // Close Map uses the same place on the bar as the logbook button; the mode methods
             // show only one of the two.
             closeMapButton = new Button("Sprites/interface/buttons/navbar/close", "Sprites/interface/buttons/navbarActive/close", 632, 48, 21);

@@ -1,5 +1,6 @@
 using Microsoft.Xna.Framework;
 using System;
+using OpenSea.Constants;
 
 namespace OpenSea
 {
@@ -24,12 +25,12 @@ namespace OpenSea
         static MoneyStatus()
         {
             MoneyStatus.money = MoneyStatus.ConvertMoneyNumToArray(MainDatabase.currentBalance);
-            MoneyStatus.DigitN0 = new Sprite(310, 62, "Sprites/interface/numbers/" + money[0].ToString(), 0.09f);
-            MoneyStatus.DigitN1 = new Sprite(310 + MoneyStatus.DigitN0.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + MoneyStatus.money[1].ToString(), 0.09f);
-            MoneyStatus.DigitN2 = new Sprite(310 + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + MoneyStatus.money[2].ToString(), 0.09f);
-            MoneyStatus.DigitN3 = new Sprite(310 + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width + MoneyStatus.DigitN2.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + MoneyStatus.money[3].ToString(), 0.09f);
-            MoneyStatus.DigitN4 = new Sprite(310 + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width + MoneyStatus.DigitN2.SpriteTexture.Width + MoneyStatus.DigitN3.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + MoneyStatus.money[4].ToString(), 0.09f);
-            MoneyStatus.DigitN5 = new Sprite(310 + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width + MoneyStatus.DigitN2.SpriteTexture.Width + MoneyStatus.DigitN3.SpriteTexture.Width + MoneyStatus.DigitN4.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + MoneyStatus.money[5].ToString(), 0.09f);
+            MoneyStatus.DigitN0 = new Sprite(InterfaceConsts.moneyInfoX, InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[0].ToString(), 0.09f);
+            MoneyStatus.DigitN1 = new Sprite(InterfaceConsts.moneyInfoX + MoneyStatus.DigitN0.SpriteTexture.Width, InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + MoneyStatus.money[1].ToString(), 0.09f);
+            MoneyStatus.DigitN2 = new Sprite(InterfaceConsts.moneyInfoX + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width, InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + MoneyStatus.money[2].ToString(), 0.09f);
+            MoneyStatus.DigitN3 = new Sprite(InterfaceConsts.moneyInfoX + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width + MoneyStatus.DigitN2.SpriteTexture.Width, InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + MoneyStatus.money[3].ToString(), 0.09f);
+            MoneyStatus.DigitN4 = new Sprite(InterfaceConsts.moneyInfoX + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width + MoneyStatus.DigitN2.SpriteTexture.Width + MoneyStatus.DigitN3.SpriteTexture.Width, InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + MoneyStatus.money[4].ToString(), 0.09f);
+            MoneyStatus.DigitN5 = new Sprite(InterfaceConsts.moneyInfoX + MoneyStatus.DigitN0.SpriteTexture.Width + MoneyStatus.DigitN1.SpriteTexture.Width + MoneyStatus.DigitN2.SpriteTexture.Width + MoneyStatus.DigitN3.SpriteTexture.Width + MoneyStatus.DigitN4.SpriteTexture.Width, InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + MoneyStatus.money[5].ToString(), 0.09f);
         }
 
         private static int[] money;
@@ -53,12 +54,12 @@ namespace OpenSea
             DigitN3.AssetName = "Sprites/interface/numbers/" + money[3].ToString();
             DigitN4.AssetName = "Sprites/interface/numbers/" + money[4].ToString();
             DigitN5.AssetName = "Sprites/interface/numbers/" + money[5].ToString();
-            DigitN0.X = indentX + 310;
-            DigitN1.X = indentX + 310 + DigitN0.SpriteTexture.Width;
-            DigitN2.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width;
-            DigitN3.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width;
-            DigitN4.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width;
-            DigitN5.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width;
+            DigitN0.X = indentX + InterfaceConsts.moneyInfoX;
+            DigitN1.X = indentX + InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width;
+            DigitN2.X = indentX + InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width;
+            DigitN3.X = indentX + InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width;
+            DigitN4.X = indentX + InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width;
+            DigitN5.X = indentX + InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width;
         }
         /// <summary>
         /// Returns six digits, most significant first. Slots left unused hold -1, so 42 gives
@@ -74,20 +75,20 @@ namespace OpenSea
                 m[t] = -1;
             }
 
-            if (c > 999999)
+            if (c > InterfaceConsts.moneyMax)
             {
                 for (int t = 0; t < m.Length; t++)
                 {
                     m[t] = 9;
                 }
-                MainDatabase.currentBalance = 999999;
+                MainDatabase.currentBalance = InterfaceConsts.moneyMax;
             }
             if (c <= 0)
             {
                 m[0] = 0;
                 MainDatabase.currentBalance = 0;
             }
-            if (c <= 999999)
+            if (c <= InterfaceConsts.moneyMax)
             {
                 // Fills m from the lowest digit up; the Reverse below puts the highest digit
                 // first.
