@@ -28,9 +28,9 @@ namespace OpenSea
 
         static WindowCargo()
         {
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
             // Starts at y 650, below the visible area, so it can slide up from there.
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/cargo", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/cargo", 0.07f);
             windowImage.Hide();
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
             closeButton.Hide();
@@ -82,35 +82,35 @@ namespace OpenSea
         }
         private static void UpdateContent()
         {
-            if (windowMode != 3)
+            if (windowMode != (byte)Constants.WindowModes.Closed)
             {
                 switch (windowMode)
                 {
-                    case 0:
+                    case (byte)Constants.WindowModes.Opening:
                         // Moves 5 pixels per update. From 650 it reaches 180 after 94 steps and
                         // lands at 180 exactly, since 650 - 470 = 180.
-                        windowImage.Y -= 5;
-                        if (windowImage.Y <= 180)
+                        windowImage.Y -= Constants.InterfaceConsts.windowSpeed;
+                        if (windowImage.Y <= Constants.InterfaceConsts.windowMinY)
                         {
-                            windowMode = 1;
+                            windowMode = (byte)Constants.WindowModes.Static;
                         }
                         DrawContent();
                         break;
-                    case 2:
-                        windowImage.Y += 5;
+                    case (byte)Constants.WindowModes.Disappearing:
+                        windowImage.Y += Constants.InterfaceConsts.windowSpeed;
                         // Hides only once the window has fully left the screen, then returns to
                         // idle mode.
                         if (windowImage.Y > Constants.ContentConsts.gameHeight)
                         {
                             Hide();
-                            windowMode = 3;
+                            windowMode = (byte)Constants.WindowModes.Closed;
                         }
                         DrawContent();
                         break;
-                    case 1:
+                    case (byte)Constants.WindowModes.Static:
                         if (closeButton.OnClick == true)
                         {
-                            windowMode = 2;
+                            windowMode = (byte)Constants.WindowModes.Disappearing;
                         }
                         DrawContent();
                         break;
@@ -121,36 +121,36 @@ namespace OpenSea
         {
             // Every label is moved along with the window image, so this has to run each frame
             // while the window slides.
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            closeButton.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.closeButtonY;
 
             // Centres each label in a column: column left + 37 minus half the text width. E.g. a
             // 40-pixel text at column 52 gets x = window X + 69.
-            rumQuantity.X = windowImage.X + 52 + 37 - (int)rumQuantity.Font.MeasureString(rumQuantity.Text).X/2;
-            rumQuantity.Y = 204 + windowImage.Y;
-            tobaccoQuantity.X = windowImage.X + 144 + 37 - (int)tobaccoQuantity.Font.MeasureString(tobaccoQuantity.Text).X / 2;
-            tobaccoQuantity.Y = 204 + windowImage.Y;
-            beefQuantity.X = windowImage.X + 234 + 37 - (int)beefQuantity.Font.MeasureString(beefQuantity.Text).X / 2;
-            beefQuantity.Y = 204 + windowImage.Y;
-            coconutQuantity.X = windowImage.X + 325 + 37 - (int)coconutQuantity.Font.MeasureString(coconutQuantity.Text).X / 2;
-            coconutQuantity.Y = 204 + windowImage.Y;
+            rumQuantity.X = windowImage.X + Constants.InterfaceConsts.rumX + 37 - (int)rumQuantity.Font.MeasureString(rumQuantity.Text).X/2;
+            rumQuantity.Y = Constants.InterfaceConsts.rumY + windowImage.Y;
+            tobaccoQuantity.X = windowImage.X + Constants.InterfaceConsts.tobaccoX + 37 - (int)tobaccoQuantity.Font.MeasureString(tobaccoQuantity.Text).X / 2;
+            tobaccoQuantity.Y = Constants.InterfaceConsts.tobaccoY + windowImage.Y;
+            beefQuantity.X = windowImage.X + Constants.InterfaceConsts.beefX + 37 - (int)beefQuantity.Font.MeasureString(beefQuantity.Text).X / 2;
+            beefQuantity.Y = Constants.InterfaceConsts.beefY + windowImage.Y;
+            coconutQuantity.X = windowImage.X + Constants.InterfaceConsts.coconutX + 37 - (int)coconutQuantity.Font.MeasureString(coconutQuantity.Text).X / 2;
+            coconutQuantity.Y = Constants.InterfaceConsts.coconutY + windowImage.Y;
 
             // Second row of goods. The cannonball label sits in the third column and the weapons
             // label in the fourth, which differs from their field order.
-            bricksQuantity.X = windowImage.X + 50 + 37 - (int)bricksQuantity.Font.MeasureString(bricksQuantity.Text).X / 2;
-            bricksQuantity.Y = 307 + windowImage.Y;
-            fruitsQuantity.X = windowImage.X + 144 + 37 - (int)fruitsQuantity.Font.MeasureString(fruitsQuantity.Text).X / 2;
-            fruitsQuantity.Y = 307 + windowImage.Y;
-            cannonWeaponsQuantity.X = windowImage.X + 233 + 37 - (int)cannonWeaponsQuantity.Font.MeasureString(cannonWeaponsQuantity.Text).X / 2;
-            cannonWeaponsQuantity.Y = 307 + windowImage.Y;
-            boardingWeaponsQuantity.X = windowImage.X + 330 + 37 - (int)boardingWeaponsQuantity.Font.MeasureString(boardingWeaponsQuantity.Text).X / 2;
-            boardingWeaponsQuantity.Y = 307 + windowImage.Y;
+            bricksQuantity.X = windowImage.X + Constants.InterfaceConsts.bricksX + 37 - (int)bricksQuantity.Font.MeasureString(bricksQuantity.Text).X / 2;
+            bricksQuantity.Y = Constants.InterfaceConsts.bricksY + windowImage.Y;
+            fruitsQuantity.X = windowImage.X + Constants.InterfaceConsts.fruitsX + 37 - (int)fruitsQuantity.Font.MeasureString(fruitsQuantity.Text).X / 2;
+            fruitsQuantity.Y = Constants.InterfaceConsts.fruitsY + windowImage.Y;
+            cannonWeaponsQuantity.X = windowImage.X + Constants.InterfaceConsts.cannonX + 37 - (int)cannonWeaponsQuantity.Font.MeasureString(cannonWeaponsQuantity.Text).X / 2;
+            cannonWeaponsQuantity.Y = Constants.InterfaceConsts.cannonY + windowImage.Y;
+            boardingWeaponsQuantity.X = windowImage.X + Constants.InterfaceConsts.weaponsX + 37 - (int)boardingWeaponsQuantity.Font.MeasureString(boardingWeaponsQuantity.Text).X / 2;
+            boardingWeaponsQuantity.Y = Constants.InterfaceConsts.weaponsY + windowImage.Y;
         }
         /// <summary>
         /// Show runs with mode 0, so the window slides in from its current Y.
         /// </summary>
         public static void OpenAnimated()
         {
-            windowMode = 0;
+            windowMode = (byte)Constants.WindowModes.Opening;
             Show();
         }
         /// <summary>
@@ -199,7 +199,7 @@ namespace OpenSea
             // Puts the window back at the bottom edge, so the next OpenAnimated slides in from
             // gameHeight.
             windowImage.Y = Constants.ContentConsts.gameHeight;
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
         }
         private static void RefreshData()
         {

@@ -53,15 +53,13 @@ namespace OpenSea
                           Constants.InterfaceConsts.windowX + Constants.InterfaceConsts.closeButtonX, 999, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
-            // The offsets 50 and 320 are the same as InterfaceConsts backX/backY, placed relative
-            // to the window.
+            // The back button is placed relative to the window.
             back = new Button(Constants.SpritesLocs.backButton, Constants.SpritesLocs.backButton,
-                                windowImage.X + 50, windowImage.Y + 320, (byte) Constants.Buttons.BackToInventory);
+                                windowImage.X + Constants.InterfaceConsts.backX, windowImage.Y + Constants.InterfaceConsts.backY, (byte) Constants.Buttons.BackToInventory);
             back.Hide();
 
-            // The offsets 70 and 140 are the same as logX/logY; the text is replaced with the item
-            // info when an item is shown.
-            theItemInfo = new StringSprite(windowImage.X + 70, windowImage.Y + 140, "", 
+            // The text is replaced with the item info when an item is shown.
+            theItemInfo = new StringSprite(windowImage.X + Constants.InterfaceConsts.logX, windowImage.Y + Constants.InterfaceConsts.logY, "", 
                 Constants.ContentConsts.theContentManager.Load<Microsoft.Xna.Framework.Graphics.SpriteFont>(Constants.InterfaceConsts.defaultFont),
                 Constants.InterfaceConsts.colorInfo_2);
             theItemInfo.Hide();
@@ -135,9 +133,8 @@ namespace OpenSea
         /// </summary>
         private static void DrawContent()
         {
-            // The close button follows the window as it slides: Y + 50 against the close button
-            // offset of 50.
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            // The close button follows the window as it slides.
+            closeButton.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.closeButtonY;
 
             switch (currentState)
             {
@@ -171,10 +168,10 @@ namespace OpenSea
         {
             // The info text and back button are placed from the window's current position, since
             // the window moves.
-            theItemInfo.X = windowImage.X + 70;
-            theItemInfo.Y = windowImage.Y + 140;
-            back.ButtonImage.X = windowImage.X + 50;
-            back.ButtonImage.Y = windowImage.Y + 320;
+            theItemInfo.X = windowImage.X + Constants.InterfaceConsts.logX;
+            theItemInfo.Y = windowImage.Y + Constants.InterfaceConsts.logY;
+            back.ButtonImage.X = windowImage.X + Constants.InterfaceConsts.backX;
+            back.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.backY;
 
             foreach (var item in MainDatabase.Items.inventoryBase)
                 item.Hide();
@@ -281,10 +278,10 @@ namespace OpenSea
         private static void InfoDrawing()
         {
             // Repeated each update so the info text and back button move with the sliding window.
-            theItemInfo.X = windowImage.X + 70;
-            theItemInfo.Y = windowImage.Y + 140;
-            back.ButtonImage.X = windowImage.X + 50;
-            back.ButtonImage.Y = windowImage.Y + 320;
+            theItemInfo.X = windowImage.X + Constants.InterfaceConsts.logX;
+            theItemInfo.Y = windowImage.Y + Constants.InterfaceConsts.logY;
+            back.ButtonImage.X = windowImage.X + Constants.InterfaceConsts.backX;
+            back.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.backY;
         }
     }
 }

@@ -38,25 +38,25 @@ namespace OpenSea
 
         static WindowLogbook()
         {
-            windowMode = 3;
+            windowMode = (byte)WindowModes.Closed;
 
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/logbook", 0.07f);
+            windowImage = new Sprite(InterfaceConsts.windowX, InterfaceConsts.windowY, "Sprites/interface/windowsBg/logbook", 0.07f);
             windowImage.Hide();
 
             closeButton = new Button(@"Sprites/interface/buttons/window/x", @"Sprites/interface/buttons/window/x", 630, 230, 5);
             closeButton.Hide();
 
             #region "Back" button
-            back = new Button(@"Sprites/interface/buttons/window/backToLogbook", @"Sprites/interface/buttons/window/backToLogbook", windowImage.X + 50, windowImage.Y + 320, 7);
+            back = new Button(@"Sprites/interface/buttons/window/backToLogbook", @"Sprites/interface/buttons/window/backToLogbook", windowImage.X + InterfaceConsts.backX, windowImage.Y + InterfaceConsts.backY, 7);
             back.Hide();
             #endregion
 
             #region Log
-            theLog = new StringSprite(windowImage.X + 70, windowImage.Y + 140, "", ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), InterfaceConsts.colorInfo_2);
+            theLog = new StringSprite(windowImage.X + InterfaceConsts.logX, windowImage.Y + InterfaceConsts.logY, "", ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), InterfaceConsts.colorInfo_2);
             theLog.Hide();
             #endregion
 
-            currentState = 0;
+            currentState = (byte)LogbookStates.SubjectsList;
 
             #region "Backward" button
             backward = new Button(@"Sprites/interface/buttons/window/backward", @"Sprites/interface/buttons/window/backward", @"Sprites/interface/buttons/window/backwardOverlay",
@@ -86,31 +86,31 @@ namespace OpenSea
 
         static void UpdateContent()
         {
-            if (windowMode != 3)
+            if (windowMode != (byte)WindowModes.Closed)
             {
                 switch (windowMode)
                 {
                     //opening
-                    case 0:
-                        windowImage.Y -= 5;
-                        if (windowImage.Y <= 180) windowMode = 1;
+                    case (byte)WindowModes.Opening:
+                        windowImage.Y -= InterfaceConsts.windowSpeed;
+                        if (windowImage.Y <= InterfaceConsts.windowMinY) windowMode = (byte)WindowModes.Static;
                         DrawContent();
                         break;
 
                     //closing
-                    case 2:
-                        windowImage.Y += 5;
+                    case (byte)WindowModes.Disappearing:
+                        windowImage.Y += InterfaceConsts.windowSpeed;
                         DrawContent();
                         if (windowImage.Y > ContentConsts.gameHeight)
                         {
                             Hide();
-                            windowMode = 3;
+                            windowMode = (byte)WindowModes.Closed;
                         }
                         break;
 
                     //steady
-                    case 1:
-                        if (closeButton.OnClick) windowMode = 2;
+                    case (byte)WindowModes.Static:
+                        if (closeButton.OnClick) windowMode = (byte)WindowModes.Disappearing;
                         DrawContent();
                         break;
                 }
@@ -119,17 +119,17 @@ namespace OpenSea
 
         static void DrawContent()
         {
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            closeButton.ButtonImage.Y = windowImage.Y + InterfaceConsts.closeButtonY;
 
             switch (currentState)
             {
                 //list
-                case 0:
+                case (byte)LogbookStates.SubjectsList:
                     ListDrawing();
                     break;
 
                 //log
-                case 1:
+                case (byte)LogbookStates.TheLog:
                     LogDrawing();                   
                     break;
             }                        
@@ -140,7 +140,7 @@ namespace OpenSea
             theLog.Hide();
             back.Hide();
             ShowHideSubjects(true);
-            currentState = 0;
+            currentState = (byte)LogbookStates.SubjectsList;
         }
 
         /// <summary>
@@ -157,13 +157,13 @@ namespace OpenSea
             back.Show();
             theLog.Text = MainDatabase.Logbook.noteBase[num].Log;
             ShowHideSubjects(false);
-            currentState = 1;
+            currentState = (byte)LogbookStates.TheLog;
             theLog.Show();
         }
 
         public static void OpenAnimated()
         {
-            windowMode = 0;
+            windowMode = (byte)WindowModes.Opening;
             Show();
         }
 
@@ -189,7 +189,7 @@ namespace OpenSea
             closeButton.Hide();
             windowImage.Hide();
             // Closing always resets to the list view on the first page.
-            currentState = 0;
+            currentState = (byte)LogbookStates.SubjectsList;
             indexStart = 0;
             indexFinish = 3;
 
@@ -203,16 +203,16 @@ namespace OpenSea
             forward.Hide();
             theLog.Hide();
             windowImage.Y = ContentConsts.gameHeight;
-            windowMode = 3;
+            windowMode = (byte)WindowModes.Closed;
         }
 
         static void LogDrawing()
         {
-            theLog.X = windowImage.X + 70;
-            theLog.Y = windowImage.Y + 140;
+            theLog.X = windowImage.X + InterfaceConsts.logX;
+            theLog.Y = windowImage.Y + InterfaceConsts.logY;
 
-            back.ButtonImage.X = windowImage.X + 50;
-            back.ButtonImage.Y = windowImage.Y + 320;
+            back.ButtonImage.X = windowImage.X + InterfaceConsts.backX;
+            back.ButtonImage.Y = windowImage.Y + InterfaceConsts.backY;
         }
 
         /// <summary>
@@ -240,12 +240,12 @@ namespace OpenSea
             for (i = indexStart; i <= indexFinish; i++)
             {
                 MainDatabase.Logbook.noteBase[i].Show();
-                MainDatabase.Logbook.noteBase[i].ButtonImage.X = windowImage.X + 50;
-                MainDatabase.Logbook.noteBase[i].ButtonImage.Y = windowImage.Y + 130 + counter;
-                MainDatabase.Logbook.noteBase[i].Title.X = windowImage.X + 55;
-                MainDatabase.Logbook.noteBase[i].Title.Y = windowImage.Y + 134 + counter;
+                MainDatabase.Logbook.noteBase[i].ButtonImage.X = windowImage.X + InterfaceConsts.subjButtonX;
+                MainDatabase.Logbook.noteBase[i].ButtonImage.Y = windowImage.Y + InterfaceConsts.subjButtonY + counter;
+                MainDatabase.Logbook.noteBase[i].Title.X = windowImage.X + InterfaceConsts.subjTitleX;
+                MainDatabase.Logbook.noteBase[i].Title.Y = windowImage.Y + InterfaceConsts.subjTitleY + counter;
 
-                counter += 40;
+                counter += InterfaceConsts.logbookIndentY;
             }
 
             // Notes outside the page are hidden so only the current page's buttons can be clicked.

@@ -34,9 +34,9 @@ namespace OpenSea
         /// </summary>
         static WindowRelations()
         {
-            windowMode = 3;
+            windowMode = (byte)WindowModes.Closed;
 
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/relations", 0.07f);
+            windowImage = new Sprite(InterfaceConsts.windowX, InterfaceConsts.windowY, "Sprites/interface/windowsBg/relations", 0.07f);
             windowImage.Hide();
 
             closeButton = new Button(@"Sprites/interface/buttons/window/x", @"Sprites/interface/buttons/window/x", 630, 230, 5);
@@ -85,31 +85,31 @@ namespace OpenSea
         /// </summary>
         static void UpdateContent()
         {
-            if (windowMode != 3)
+            if (windowMode != (byte)WindowModes.Closed)
             {
                 switch (windowMode)
                 {
                     //opening
-                    case 0:
-                        windowImage.Y -= 5;
-                        if (windowImage.Y <= 180) windowMode = 1;
+                    case (byte)WindowModes.Opening:
+                        windowImage.Y -= InterfaceConsts.windowSpeed;
+                        if (windowImage.Y <= InterfaceConsts.windowMinY) windowMode = (byte)WindowModes.Static;
                         DrawContent();
                         break;
 
                     //closing
-                    case 2:
-                        windowImage.Y += 5;
+                    case (byte)WindowModes.Disappearing:
+                        windowImage.Y += InterfaceConsts.windowSpeed;
                         if (windowImage.Y > ContentConsts.gameHeight)
                         {
                             Hide();
-                            windowMode = 3;
+                            windowMode = (byte)WindowModes.Closed;
                         }
                         DrawContent();
                         break;
 
                     //steady
-                    case 1:
-                        if (closeButton.OnClick) windowMode = 2;
+                    case (byte)WindowModes.Static:
+                        if (closeButton.OnClick) windowMode = (byte)WindowModes.Disappearing;
                         DrawContent();
                         break;
                 }
@@ -122,20 +122,20 @@ namespace OpenSea
         /// </summary>
         static void DrawContent()
         {
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
-            spainStatus.X = windowImage.X + 144 + 33 - (int)spainStatus.Font.MeasureString(spainStatus.Text).X / 2;
-            spainStatus.Y = windowImage.Y + 180;
-            hollandStatus.X = windowImage.X + 144 + 33 - (int)hollandStatus.Font.MeasureString(hollandStatus.Text).X / 2;
-            hollandStatus.Y = windowImage.Y + 273;
-            englandStatus.X = windowImage.X + 325 + 33 - (int)englandStatus.Font.MeasureString(englandStatus.Text).X / 2;
-            englandStatus.Y = windowImage.Y + 180;
-            franceStatus.X = windowImage.X + 325 + 33 - (int)franceStatus.Font.MeasureString(franceStatus.Text).X / 2;
-            franceStatus.Y = windowImage.Y + 273;
+            closeButton.ButtonImage.Y = windowImage.Y + InterfaceConsts.closeButtonY;
+            spainStatus.X = windowImage.X + InterfaceConsts.spainRelationsX + 33 - (int)spainStatus.Font.MeasureString(spainStatus.Text).X / 2;
+            spainStatus.Y = windowImage.Y + InterfaceConsts.spainRelationsY;
+            hollandStatus.X = windowImage.X + InterfaceConsts.hollandRelationsX + 33 - (int)hollandStatus.Font.MeasureString(hollandStatus.Text).X / 2;
+            hollandStatus.Y = windowImage.Y + InterfaceConsts.hollandRelationsY;
+            englandStatus.X = windowImage.X + InterfaceConsts.englandRelationsX + 33 - (int)englandStatus.Font.MeasureString(englandStatus.Text).X / 2;
+            englandStatus.Y = windowImage.Y + InterfaceConsts.englandRelationsY;
+            franceStatus.X = windowImage.X + InterfaceConsts.franceRelationsX + 33 - (int)franceStatus.Font.MeasureString(franceStatus.Text).X / 2;
+            franceStatus.Y = windowImage.Y + InterfaceConsts.franceRelationsY;
         }
 
         public static void OpenAnimated()
         {
-            windowMode = 0;
+            windowMode = (byte)WindowModes.Opening;
             Show();
         }
 
@@ -172,7 +172,7 @@ namespace OpenSea
             englandStatus.Hide();
             franceStatus.Hide();
             windowImage.Y = ContentConsts.gameHeight;
-            windowMode = 3;
+            windowMode = (byte)WindowModes.Closed;
         }
     }
 }

@@ -12,9 +12,9 @@ namespace OpenSea
         static WindowShip()
         {
             // Starts idle, so UpdateContent does nothing until OpenAnimated sets mode 0.
-            windowMode = 3;
+            windowMode = (byte)WindowModes.Closed;
 
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/ship", 0.07f);
+            windowImage = new Sprite(InterfaceConsts.windowX, InterfaceConsts.windowY, "Sprites/interface/windowsBg/ship", 0.07f);
             windowImage.Hide();
 
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
@@ -89,41 +89,41 @@ namespace OpenSea
         /// </summary>
         private static void UpdateContent()
         {
-            if (windowMode != 3)
+            if (windowMode != (byte)WindowModes.Closed)
             {
                 switch (windowMode)
                 {
-                    case 0:
-                        windowImage.Y -= 5;
+                    case (byte)WindowModes.Opening:
+                        windowImage.Y -= InterfaceConsts.windowSpeed;
                         // The window can land up to 4 pixels past 180, because it checks after
                         // each 5-pixel step.
-                        if (windowImage.Y <= 180)
+                        if (windowImage.Y <= InterfaceConsts.windowMinY)
                         {
-                            windowMode = 1;
+                            windowMode = (byte)WindowModes.Static;
                         }
 
                         DrawContent();
                         break;
 
-                    case 2:
-                        windowImage.Y += 5;
+                    case (byte)WindowModes.Disappearing:
+                        windowImage.Y += InterfaceConsts.windowSpeed;
                         // Hide only runs once the whole window has dropped below the bottom edge
                         // of the screen. Hide also unsubscribes this handler.
                         if (windowImage.Y > ContentConsts.gameHeight)
                         {
                             Hide();
-                            windowMode = 3;
+                            windowMode = (byte)WindowModes.Closed;
                         }
 
                         DrawContent();
                         break;
 
-                    case 1:
+                    case (byte)WindowModes.Static:
                         // Clicking close only starts the slide-down; the window stays in mode 1
                         // until the click is seen.
                         if (closeButton.OnClick == true)
                         {
-                            windowMode = 2;
+                            windowMode = (byte)WindowModes.Disappearing;
                         }
 
                         DrawContent();
@@ -140,34 +140,34 @@ namespace OpenSea
         /// </summary>
         private static void DrawContent()
         {
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            closeButton.ButtonImage.Y = windowImage.Y + InterfaceConsts.closeButtonY;
 
             // Centres each value on x = window.X + 355. For example, text 40 pixels wide starts at
             // window.X + 335.
-            crew.X = windowImage.X + 325 + 30 - (int)crew.Font.MeasureString(crew.Text).X / 2;
-            crew.Y = windowImage.Y + 145;
+            crew.X = windowImage.X + InterfaceConsts.infoShipX + 30 - (int)crew.Font.MeasureString(crew.Text).X / 2;
+            crew.Y = windowImage.Y + InterfaceConsts.crewY;
 
-            health.X = windowImage.X + 325 + 30 - (int)health.Font.MeasureString(health.Text).X / 2;
-            health.Y = windowImage.Y + 187;
+            health.X = windowImage.X + InterfaceConsts.infoShipX + 30 - (int)health.Font.MeasureString(health.Text).X / 2;
+            health.Y = windowImage.Y + InterfaceConsts.healthY;
             
-            cargo.X = windowImage.X + 325 + 30 - (int)cargo.Font.MeasureString(cargo.Text).X / 2;
-            cargo.Y = windowImage.Y + 232;
+            cargo.X = windowImage.X + InterfaceConsts.infoShipX + 30 - (int)cargo.Font.MeasureString(cargo.Text).X / 2;
+            cargo.Y = windowImage.Y + InterfaceConsts.cargoY;
             
-            cannons.X = windowImage.X + 325 + 30 - (int)cannons.Font.MeasureString(cannons.Text).X / 2;
-            cannons.Y = windowImage.Y + 275;
+            cannons.X = windowImage.X + InterfaceConsts.infoShipX + 30 - (int)cannons.Font.MeasureString(cannons.Text).X / 2;
+            cannons.Y = windowImage.Y + InterfaceConsts.cannonsY;
 
 
-            crewText.X = windowImage.X + 220;
-            crewText.Y = windowImage.Y + 145;
+            crewText.X = windowImage.X + InterfaceConsts.namesShipX;
+            crewText.Y = windowImage.Y + InterfaceConsts.crewY;
 
-            healthText.X = windowImage.X + 220;
-            healthText.Y = windowImage.Y + 187;
+            healthText.X = windowImage.X + InterfaceConsts.namesShipX;
+            healthText.Y = windowImage.Y + InterfaceConsts.healthY;
 
-            cargoText.X = windowImage.X + 220;
-            cargoText.Y = windowImage.Y + 232;
+            cargoText.X = windowImage.X + InterfaceConsts.namesShipX;
+            cargoText.Y = windowImage.Y + InterfaceConsts.cargoY;
 
-            cannonsText.X = windowImage.X + 220;
-            cannonsText.Y = windowImage.Y + 275;
+            cannonsText.X = windowImage.X + InterfaceConsts.namesShipX;
+            cannonsText.Y = windowImage.Y + InterfaceConsts.cannonsY;
             
             // Centres the ship type name on x = window.X + 125, under the ship icon.
             shipType.X = windowImage.X + 50 + 75 - (int)shipType.Font.MeasureString(shipType.Text).X / 2;
@@ -183,7 +183,7 @@ namespace OpenSea
         /// </summary>
         public static void OpenAnimated()
         {
-            windowMode = 0;
+            windowMode = (byte)WindowModes.Opening;
             Show();
         }
 
@@ -250,7 +250,7 @@ namespace OpenSea
 
             windowImage.Y = ContentConsts.gameHeight;
 
-            windowMode = 3;
+            windowMode = (byte)WindowModes.Closed;
         }
 
         /// <summary>
