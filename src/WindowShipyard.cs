@@ -177,7 +177,7 @@ namespace OpenSea
         /// </summary>
         public static void GalleonTradeMode()
         {
-            tradeState = 0;
+            tradeState = (byte)ShipyardStates.Galleon;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
             shipType.Text = ShipTypes.Galleon.name;
             cannonsPower.Text = "Cannons power: " + ShipTypes.Galleon.cannonsPower;
@@ -194,7 +194,7 @@ namespace OpenSea
         }
         public static void CaravelTradeMode()
         {
-            tradeState = 2;
+            tradeState = (byte)ShipyardStates.Caravel;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
             shipType.Text = ShipTypes.Caravel.name;
             cannonsPower.Text = "Cannons power: " + ShipTypes.Caravel.cannonsPower;
@@ -209,7 +209,7 @@ namespace OpenSea
         }
         public static void FleutTradeMode()
         {
-            tradeState = 1;
+            tradeState = (byte)ShipyardStates.Fleut;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
             shipType.Text = ShipTypes.Fleut.name;
             cannonsPower.Text = "Cannons power: " + ShipTypes.Fleut.cannonsPower;
@@ -224,7 +224,7 @@ namespace OpenSea
         }
         public static void BarqueTradeMode()
         {
-            tradeState = 3;
+            tradeState = (byte)ShipyardStates.Barque;
             shipBigIcon.AssetName = "Sprites/interface/ships/shipBigIcon";
             shipType.Text = ShipTypes.Barque.name;
             cannonsPower.Text = "Cannons power: " + ShipTypes.Barque.cannonsPower;
@@ -278,16 +278,16 @@ namespace OpenSea
         {
             switch (tradeState)
             {
-                case 0:
+                case (byte)ShipyardStates.Galleon:
                     MainDatabase.PlayerShip.ChangePlayerShipToGalleon();
                     break;
-                case 1:
+                case (byte)ShipyardStates.Fleut:
                     MainDatabase.PlayerShip.ChangePlayerShipToFleut();
                     break;
-                case 2:
+                case (byte)ShipyardStates.Caravel:
                     MainDatabase.PlayerShip.ChangePlayerShipToCaravel();
                     break;
-                case 3:
+                case (byte)ShipyardStates.Barque:
                     MainDatabase.PlayerShip.ChangePlayerShipToBarque();
                     break;
             }            

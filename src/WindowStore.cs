@@ -175,7 +175,7 @@ namespace OpenSea
                 switch (tradeState)
                 {
                     //Coconut
-                    case 7:
+                    case (byte)TradeStates.Coconut:
                         // Colony 0 trades against SantoDomingoStore and colony 1 against
                         // PortRoyalStore; any other currentColony value matches no case, so
                         // nothing changes but the display refresh below.
@@ -207,7 +207,7 @@ namespace OpenSea
                         }
                         break;
                     //Beef
-                    case 4:
+                    case (byte)TradeStates.Beef:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -230,7 +230,7 @@ namespace OpenSea
                         }
                         break;
                     //Bricks
-                    case 2:
+                    case (byte)TradeStates.Bricks:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -253,7 +253,7 @@ namespace OpenSea
                         }
                         break; 
                     //Cannonballs
-                    case 1:
+                    case (byte)TradeStates.Cannonballs:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -276,7 +276,7 @@ namespace OpenSea
                         }
                         break; 
                     //Fruits
-                    case 5:
+                    case (byte)TradeStates.Fruits:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -299,7 +299,7 @@ namespace OpenSea
                         }
                         break;
                     //Rum
-                    case 6:
+                    case (byte)TradeStates.Rum:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -322,7 +322,7 @@ namespace OpenSea
                         }
                         break;
                     //Tabacco
-                    case 3:
+                    case (byte)TradeStates.Tobacco:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -345,7 +345,7 @@ namespace OpenSea
                         }
                         break;
                     //Weapons
-                    case 0:
+                    case (byte)TradeStates.Weapons:
                         switch (MainDatabase.currentColony)
                         {
                             case 0:
@@ -388,7 +388,7 @@ namespace OpenSea
             switch (tradeState)
             {
                 //Coconut
-                case 7:
+                case (byte)TradeStates.Coconut:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -416,7 +416,7 @@ namespace OpenSea
                     }
                     break;
                 //Beef
-                case 4:
+                case (byte)TradeStates.Beef:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -439,7 +439,7 @@ namespace OpenSea
                     }
                     break;
                 //Bricks
-                case 2:
+                case (byte)TradeStates.Bricks:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -462,7 +462,7 @@ namespace OpenSea
                     }
                     break; 
                 //Cannonballs
-                case 1:
+                case (byte)TradeStates.Cannonballs:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -485,7 +485,7 @@ namespace OpenSea
                     }
                     break; 
                 //Fruits
-                case 5:
+                case (byte)TradeStates.Fruits:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -508,7 +508,7 @@ namespace OpenSea
                     }
                     break;
                 //Rum
-                case 6:
+                case (byte)TradeStates.Rum:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -531,7 +531,7 @@ namespace OpenSea
                     }
                     break;
                 //Tabacco
-                case 3:
+                case (byte)TradeStates.Tobacco:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -554,7 +554,7 @@ namespace OpenSea
                     }
                     break;
                 //Weapons
-                case 0:
+                case (byte)TradeStates.Weapons:
                     switch (MainDatabase.currentColony)
                     {
                         case 0:
@@ -596,42 +596,42 @@ namespace OpenSea
                 case 0:
                     switch (tradeState)
                     {
-                        case 7:
+                        case (byte)TradeStates.Coconut:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.coconutPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.coconutQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.coconutQuantity.ToString();
                             break;
-                        case 4:
+                        case (byte)TradeStates.Beef:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.beefPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.beefQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.beefQuantity.ToString();
                             break;
-                        case 2:
+                        case (byte)TradeStates.Bricks:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.bricksPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.bricksQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.bricksQuantity.ToString();
                             break;
-                        case 1:
+                        case (byte)TradeStates.Cannonballs:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.cannonballsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.cannonballsQuantity.ToString();
                             break;
-                        case 5:
+                        case (byte)TradeStates.Fruits:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.fruitsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.fruitsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.fruitsQuantity.ToString();
                             break;
-                        case 6:
+                        case (byte)TradeStates.Rum:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.rumPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.rumQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.rumQuantity.ToString();
                             break;
-                        case 3:
+                        case (byte)TradeStates.Tobacco:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.tobaccoPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.tobaccoQuantity.ToString();
                             break;
-                        case 0:
+                        case (byte)TradeStates.Weapons:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.weaponsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.weaponsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.weaponsQuantity.ToString();
@@ -640,42 +640,42 @@ namespace OpenSea
                 case 1:
                     switch (tradeState)
                     {
-                        case 7:
+                        case (byte)TradeStates.Coconut:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.coconutPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.coconutQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.coconutQuantity.ToString();
                             break;
-                        case 4:
+                        case (byte)TradeStates.Beef:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.beefPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.beefQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.beefQuantity.ToString();
                             break;
-                        case 2:
+                        case (byte)TradeStates.Bricks:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.bricksPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.bricksQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.bricksQuantity.ToString();
                             break;
-                        case 1:
+                        case (byte)TradeStates.Cannonballs:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.cannonballsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.cannonballsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.cannonballsQuantity.ToString();
                             break;
-                        case 5:
+                        case (byte)TradeStates.Fruits:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.fruitsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.fruitsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.fruitsQuantity.ToString();
                             break;
-                        case 6:
+                        case (byte)TradeStates.Rum:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.rumPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.rumQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.rumQuantity.ToString();
                             break;
-                        case 3:
+                        case (byte)TradeStates.Tobacco:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.tobaccoPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.tobaccoQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.tobaccoQuantity.ToString();
                             break;
-                        case 0:
+                        case (byte)TradeStates.Weapons:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.weaponsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.weaponsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.weaponsQuantity.ToString();
@@ -705,7 +705,7 @@ namespace OpenSea
             description.Text = "Coconut is a well populated\r\nCaribbean fruit. Used for preparing \r\nexotic dishes.";
             // Coconut is 7 in the tradeState numbering on the field declaration, and Buy, Sell and
             // UpdateTrade all switch on that same value.
-            tradeState = 7;
+            tradeState = (byte)TradeStates.Coconut;
             // Called last so the background swap and the Show calls happen once the content is
             // ready.
             HideStoreListAndShowTradeContent();
@@ -727,7 +727,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/rumBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.rumQuantity.ToString();
             description.Text = "Rum is a cheap alocholic beverage\r\nthat became popular in the\r\nCaribbean.";
-            tradeState = 6;
+            tradeState = (byte)TradeStates.Rum;
             HideStoreListAndShowTradeContent();
         }
         //Fruits
@@ -747,7 +747,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/fruitsBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.fruitsQuantity.ToString();
             description.Text = "Selling fruits is a good way\r\nfor money making. Especially\r\nexporting them to Europe.";
-            tradeState = 5;
+            tradeState = (byte)TradeStates.Fruits;
             HideStoreListAndShowTradeContent();
         }
         //Beef
@@ -767,7 +767,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/beefBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.beefQuantity.ToString();
             description.Text = "A good solution for hungry\r\nmates!";
-            tradeState = 4;
+            tradeState = (byte)TradeStates.Beef;
             HideStoreListAndShowTradeContent();
         }
         //Tabacco
@@ -787,7 +787,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/tobaccoBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.tobaccoQuantity.ToString();
             description.Text = "Tobacco is a pupular product\r\namong the sailors.";
-            tradeState = 3;
+            tradeState = (byte)TradeStates.Tobacco;
             HideStoreListAndShowTradeContent();
         }
         //Bricks
@@ -807,7 +807,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/bricksBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.bricksQuantity.ToString();
             description.Text = "Used for building constructions.";
-            tradeState = 2;
+            tradeState = (byte)TradeStates.Bricks;
             HideStoreListAndShowTradeContent();
         } 
         //Cannonballs
@@ -827,7 +827,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/cannonballsBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.cannonballsQuantity.ToString();
             description.Text = "Cannonballs are used for firings.\r\nAlways remember to keep them in\r\nyour hold.";
-            tradeState = 1;
+            tradeState = (byte)TradeStates.Cannonballs;
             HideStoreListAndShowTradeContent();
         }
         //Weapons
@@ -847,7 +847,7 @@ namespace OpenSea
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/weaponsBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.weaponsQuantity.ToString();
             description.Text = "Weapons are used furing the\r\nboardings. Always remember to\r\nequip you crew.";
-            tradeState = 0;
+            tradeState = (byte)TradeStates.Weapons;
             HideStoreListAndShowTradeContent();
         }
 
