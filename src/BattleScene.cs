@@ -64,25 +64,25 @@ namespace OpenSea{
 		/// tile at (1000, 2000) is the only one in its column beyond ±1000 in y.
 		/// </summary>
 		static BattleScene(){
-			waterTerrain = new WaterSprite(0, 0, "Textures/waterTexture", 0);
-			waterTerrain1 = new WaterSprite(-1000, 0, "Textures/waterTexture", 0);
-			waterTerrain2 = new WaterSprite(-1000, 1000, "Textures/waterTexture", 0);
-			waterTerrain3 = new WaterSprite(0, 1000, "Textures/waterTexture", 0);
-			waterTerrain4 = new WaterSprite(0, -1000, "Textures/waterTexture", 0);
-			waterTerrain5 = new WaterSprite(-1000, -1000, "Textures/waterTexture", 0);
-			waterTerrain6 = new WaterSprite(-2000, 1000, "Textures/waterTexture", 0);
-			waterTerrain7 = new WaterSprite(-2000, -1000, "Textures/waterTexture", 0);
-			waterTerrain8 = new WaterSprite(-2000, -2000, "Textures/waterTexture", 0);
-			waterTerrain9 = new WaterSprite(-1000, -2000, "Textures/waterTexture", 0);
-			waterTerrain10 = new WaterSprite(0, -2000, "Textures/waterTexture", 0);
-			waterTerrain11 = new WaterSprite(-2000, 0, "Textures/waterTexture", 0);
-			waterTerrain12 = new WaterSprite(1000, -1000, "Textures/waterTexture", 0);
-			waterTerrain13 = new WaterSprite(1000, 0, "Textures/waterTexture", 0);
-			waterTerrain14 = new WaterSprite(1000, 1000, "Textures/waterTexture", 0);
-			waterTerrain15 = new WaterSprite(1000, 2000, "Textures/waterTexture", 0);
-			waterTerrain16 = new WaterSprite(0, 2000, "Textures/waterTexture", 0);
-			waterTerrain17 = new WaterSprite(-1000, 2000, "Textures/waterTexture", 0);
-			waterTerrain18 = new WaterSprite(-2000, 2000, "Textures/waterTexture", 0);
+			waterTerrain = new WaterSprite(0, 0, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain1 = new WaterSprite(-1000, 0, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain2 = new WaterSprite(-1000, 1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain3 = new WaterSprite(0, 1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain4 = new WaterSprite(0, -1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain5 = new WaterSprite(-1000, -1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain6 = new WaterSprite(-2000, 1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain7 = new WaterSprite(-2000, -1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain8 = new WaterSprite(-2000, -2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain9 = new WaterSprite(-1000, -2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain10 = new WaterSprite(0, -2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain11 = new WaterSprite(-2000, 0, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain12 = new WaterSprite(1000, -1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain13 = new WaterSprite(1000, 0, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain14 = new WaterSprite(1000, 1000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain15 = new WaterSprite(1000, 2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain16 = new WaterSprite(0, 2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain17 = new WaterSprite(-1000, 2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
+			waterTerrain18 = new WaterSprite(-2000, 2000, "Textures/waterTexture", (byte)OpenSea.Constants.WaterSpriteDraws.Camera2D);
 			
 		}
 

@@ -24,7 +24,7 @@ namespace OpenSea
 
         private void InitDataMembers(Vector2 position, Vector2 velocity)
         {
-            this.cannonballSprite = new Sprite((int)position.X, (int)position.Y, "Textures/cannonball", 0.05f, (byte)3);
+            this.cannonballSprite = new Sprite((int)position.X, (int)position.Y, "Textures/cannonball", 0.05f, (byte)Constants.Draws.Camera2D);
             this.velocity = velocity;
             cannonballColorArray = CollectionOfMethods.TextureTo2DArray(cannonballSprite.SpriteTexture);
             // Ship pixel data is copied per cannonball, so a broadside of three balls reads both

@@ -28,9 +28,9 @@ namespace OpenSea
             speed = 0.3f;
             // The shadow is drawn 25 pixels down and right of the cloud, at a different layer
             // depth, and both share the wind rotation so they drift in parallel.
-            cloudSprite = new Sprite(x, y, "Textures/cloud" + codeNum, 0.04f, 3);
+            cloudSprite = new Sprite(x, y, "Textures/cloud" + codeNum, 0.04f, (byte)Constants.Draws.Camera2D);
             cloudSprite.Rotation = MainDatabase.Nature.windDirection;
-            cloudShadowSprite = new Sprite(x + 25, y + 25, "Textures/cloud" + codeNum + "Shadow", 0.05f, 3);
+            cloudShadowSprite = new Sprite(x + 25, y + 25, "Textures/cloud" + codeNum + "Shadow", 0.05f, (byte)Constants.Draws.Camera2D);
             cloudShadowSprite.Rotation = MainDatabase.Nature.windDirection;
         }
 

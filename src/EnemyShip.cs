@@ -80,7 +80,7 @@ namespace OpenSea
             battleState = 0;
             speed = MainDatabase.EnemyShip.maxSpeed;
 
-            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)3);
+            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
             sprite.Hide();
 
             timer = 0;
@@ -89,10 +89,10 @@ namespace OpenSea
             interval = 10;
             trackList = new List<WaterTrackParticle>();
 
-            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)3);
+            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeLeft.Hide();
 
-            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)3);
+            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeRight.Hide();
 
             velocity = new Vector2(speed * (float)Math.Sin(sprite.Rotation), -speed * (float)Math.Cos(sprite.Rotation));

@@ -38,7 +38,7 @@ namespace OpenSea
             // The spawn point is offset randomly by 0 to 20 on each axis. Scale is random up to
             // 0.4, and rotation is random over a full turn (2π).
             particleSprite = new Sprite(x + CollectionOfMethods.RandomNumber(0, 20), y + CollectionOfMethods.RandomNumber(0, 20),
-                "Particles/explosion", 0.06f, 4, (float)CollectionOfMethods.RandomRationalNumber() * 0.4f, 
+                "Particles/explosion", 0.06f, (byte)Constants.Draws.CameraAdditiveBlending2D, (float)CollectionOfMethods.RandomRationalNumber() * 0.4f, 
                  6.2831855f * (float)CollectionOfMethods.RandomRationalNumber());      
             // The growth target is fixed once at creation. For example, a start scale of 0.2 grows
             // to 0.4.

@@ -28,7 +28,7 @@ namespace OpenSea
         /// </summary>
         static MainMenuScene()
         {
-            lighthouseReflection = new WaterSprite(0, 540, "MainMenu/lh2", 1);
+            lighthouseReflection = new WaterSprite(0, 540, "MainMenu/lh2", (byte)Constants.WaterSpriteDraws.ImmediateSorting);
 
             mainMenuBg = new Sprite(0, 0, "MainMenu/bg", 0.11f);
             mainMenuBg.Hide();
@@ -43,7 +43,7 @@ namespace OpenSea
 
             lockButtons = false;
 
-            cloud = new Sprite((int)cloudX, 180, "MainMenu/cloud", 0.1f,2);
+            cloud = new Sprite((int)cloudX, 180, "MainMenu/cloud", 0.1f, (byte)Constants.Draws.StaticScale2D);
             cloud.Hide();
 
             startGameButton = new Button("Sprites/interface/buttons/mainMenu/newGame", "Sprites/interface/buttons/mainMenu/newGame", 70, 260, 54);

@@ -194,7 +194,7 @@ namespace OpenSea
             velocity = Vector2.Zero;
             sprite = new Sprite(0, 0, "Textures/ship",
                                 0.09f,
-                                (byte)3);
+                                (byte)Constants.Draws.Camera2D);
 
             sprite.Hide();
         }

@@ -134,7 +134,7 @@ namespace OpenSea
             this.layer = layer;
             rotation = 0f;
             origin = Vector2.Zero;
-            drawType = 0;
+            drawType = (byte)Draws.Static2D;
         }
         void InitDataMembers(float layer)
         {
@@ -150,19 +150,19 @@ namespace OpenSea
             {
                 switch (drawType)
                 {
-                    case 0:
+                    case (byte)Draws.Static2D:
                         Engine.Draw2D += Draw;
                         break;
-                    case 1:
+                    case (byte)Draws.ImmediateSorting2D:
                         Engine.Draw2DImmediateSorting += DrawImmediate;
                         break;
-                    case 2:
+                    case (byte)Draws.StaticScale2D:
                         Engine.Draw2D += DrawWithScale;
                         break;
-                    case 3:
+                    case (byte)Draws.Camera2D:
                         Engine.DrawCamera2D += DrawCamera2D;
                         break;
-                    case 4:
+                    case (byte)Draws.CameraAdditiveBlending2D:
                         Engine.DrawCameraAdditiveBlending2D += DrawCameraAdditive2D;
                         break;
                     default:
@@ -181,19 +181,19 @@ namespace OpenSea
             {
                 switch (drawType)
                 {
-                    case 0:
+                    case (byte)Draws.Static2D:
                         Engine.Draw2D -= Draw;
                         break;
-                    case 1:
+                    case (byte)Draws.ImmediateSorting2D:
                         Engine.Draw2DImmediateSorting -= DrawImmediate;
                         break;
-                    case 2:
+                    case (byte)Draws.StaticScale2D:
                         Engine.Draw2D -= DrawWithScale;
                         break;
-                    case 3:
+                    case (byte)Draws.Camera2D:
                         Engine.DrawCamera2D -= DrawCamera2D;
                         break;
-                    case 4:
+                    case (byte)Draws.CameraAdditiveBlending2D:
                         Engine.DrawCameraAdditiveBlending2D -= DrawCameraAdditive2D;
                         break;
                     default:

@@ -34,7 +34,7 @@ namespace OpenSea
 
         private void InitDataMembers(int x, int y, string text, SpriteFont font, Color color)
         {
-            drawType = 0;
+            drawType = (byte)Constants.StringDraws.RegularColor;
             this.font = font;
             this.color = color;
         }
@@ -56,10 +56,10 @@ namespace OpenSea
                 // is not the one removed.
                 switch (drawType)
                 {
-                    case 0:
+                    case (byte)Constants.StringDraws.RegularColor:
                         Engine.Draw2D += Draw;
                         break;
-                    case 1:
+                    case (byte)Constants.StringDraws.ColorWithAlpha:
                         Engine.Draw2D += this.DrawWithAlpha;
                         break;
                 }
@@ -73,10 +73,10 @@ namespace OpenSea
             {
                 switch (drawType)
                 {
-                    case 0:
+                    case (byte)Constants.StringDraws.RegularColor:
                         Engine.Draw2D -= Draw;
                         break;
-                    case 1:
+                    case (byte)Constants.StringDraws.ColorWithAlpha:
                         Engine.Draw2D -= this.DrawWithAlpha;
                         break;
                 }

@@ -22,10 +22,10 @@ namespace OpenSea
             // Update or Draw would then fail.
             switch (this.drawType)
             {
-                case 1:
+                case (byte)WaterSpriteDraws.ImmediateSorting:
                     this.waterEffect = ContentConsts.theContentManager.Load<Effect>("Water");
                     break;
-                case 0:
+                case (byte)WaterSpriteDraws.Camera2D:
                     this.waterEffect = ContentConsts.theContentManager.Load<Effect>("Water2");
                     break;
             }
@@ -59,10 +59,10 @@ namespace OpenSea
             {
                 switch (this.drawType)
                 {
-                    case 1:
+                    case (byte)WaterSpriteDraws.ImmediateSorting:
                         Engine.Draw2DImmediateSortingExtra -= Draw;
                         break;
-                    case 0:
+                    case (byte)WaterSpriteDraws.Camera2D:
                         Engine.Draw2DImmediateSortingCamera -= Draw;
                         break;
                 }
@@ -77,10 +77,10 @@ namespace OpenSea
             {
                 switch (this.drawType)
                 {
-                    case 1:
+                    case (byte)WaterSpriteDraws.ImmediateSorting:
                         Engine.Draw2DImmediateSortingExtra += Draw;
                         break;
-                    case 0:
+                    case (byte)WaterSpriteDraws.Camera2D:
                         Engine.Draw2DImmediateSortingCamera += Draw;
                         break;
                 }

@@ -23,7 +23,7 @@ namespace OpenSea
 
             shipPos = shipPos + trackDispPoint;
 
-            trackTexture = new Sprite((int)shipPos.X, (int)shipPos.Y, "Textures/track", 0.1f, 3);
+            trackTexture = new Sprite((int)shipPos.X, (int)shipPos.Y, "Textures/track", 0.1f, (byte)Constants.Draws.Camera2D);
         }
         /// <summary>
         /// True once the mark has faded out.

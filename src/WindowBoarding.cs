@@ -21,7 +21,7 @@ namespace OpenSea
 
         static WindowBoarding()
         {
-            windowImage = new Sprite(241, 195, "Sprites/interface/windowsBg/boarding", 0.06f,2);
+            windowImage = new Sprite(241, 195, "Sprites/interface/windowsBg/boarding", 0.06f, (byte)Constants.Draws.StaticScale2D);
             windowImage.Hide();
 
             timer = 0;
@@ -35,10 +35,10 @@ namespace OpenSea
             windowImage.Origin = new Vector2(windowImage.SpriteTexture.Width / 2, windowImage.SpriteTexture.Height / 2);
             windowImage.Position = windowImage.Position * 2;
 
-            playersPeople = new StringSprite(0, 405, MainDatabase.PlayerShip.currentCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, 1);
+            playersPeople = new StringSprite(0, 405, MainDatabase.PlayerShip.currentCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, (byte)Constants.StringDraws.ColorWithAlpha);
             playersPeople.Hide();
 
-            opponentsPeople = new StringSprite(0, 405, MainDatabase.EnemyShip.currentCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, 1);
+            opponentsPeople = new StringSprite(0, 405, MainDatabase.EnemyShip.currentCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, (byte)Constants.StringDraws.ColorWithAlpha);
             opponentsPeople.Hide();
 
             CenterText();
