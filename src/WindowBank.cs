@@ -319,9 +319,9 @@ namespace OpenSea
         /// </summary>
         public static void IncreaseCredit()
         {
-            if (creditSum < 1000)
+            if (creditSum < Constants.BankWindow.maxMoney)
             {
-                creditSum += 100;
+                creditSum += Constants.BankWindow.moneyDiff;
             }
             credit.Text = "Take: " + creditSum.ToString() + " gold pieces";
         }
@@ -330,7 +330,7 @@ namespace OpenSea
         {
             if (creditSum != 0)
             {
-                creditSum -= 100;
+                creditSum -= Constants.BankWindow.moneyDiff;
             }
             credit.Text = "Take: " + creditSum.ToString() + " gold pieces";
         }
@@ -429,16 +429,16 @@ namespace OpenSea
         {
             if (depositSum != 0)
             {
-                depositSum -= 100;
+                depositSum -= Constants.BankWindow.moneyDiff;
             }
             totalDeposit.Text = "Deposit: " + depositSum.ToString() + " gold pieces";
         }
 
         public static void IncreaseDeposit()
         {
-            if (depositSum < 1000)
+            if (depositSum < Constants.BankWindow.maxMoney)
             {
-                depositSum += 100;
+                depositSum += Constants.BankWindow.moneyDiff;
             }
             totalDeposit.Text = "Deposit: " + depositSum.ToString() + " gold pieces";
         }

@@ -191,7 +191,7 @@ namespace OpenSea
             // DonateDonationSum then refuses the donation.
             if (donationSum < MainDatabase.currentBalance)
             {
-                donationSum += 100;
+                donationSum += Constants.ChurchWindow.moneyDiff;
                 donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
             }
         }
@@ -199,7 +199,7 @@ namespace OpenSea
         {
             if (donationSum > 0)
             {
-                donationSum -= 100;
+                donationSum -= Constants.ChurchWindow.moneyDiff;
                 donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
             }
         }

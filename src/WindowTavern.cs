@@ -179,7 +179,7 @@ namespace OpenSea
                         if (MainDatabase.Taverns.willingToServeSantoDomingo - hireNum > 0)
                         {
                             hireNum++;
-                            hireMoneySum += 10;
+                            hireMoneySum += Constants.TavernWindow.hireCost;
 
                             left = MainDatabase.Taverns.willingToServeSantoDomingo - hireNum;
 
@@ -199,7 +199,7 @@ namespace OpenSea
                         if (MainDatabase.Taverns.willingToServePortRoyal - hireNum > 0)
                         {
                             hireNum++;
-                            hireMoneySum += 10;
+                            hireMoneySum += Constants.TavernWindow.hireCost;
 
                             left = MainDatabase.Taverns.willingToServePortRoyal - hireNum;
 
@@ -231,7 +231,7 @@ namespace OpenSea
                     if (hireNum > 0)
                     {
                         hireNum--;
-                        hireMoneySum -=10;
+                        hireMoneySum -= Constants.TavernWindow.hireCost;
                         int left = MainDatabase.Taverns.willingToServeSantoDomingo-hireNum;
 
                         // When left is 0 the labels are not refreshed, although hireNum and the
@@ -250,7 +250,7 @@ namespace OpenSea
                     if ( hireNum > 0)
                     {
                         hireNum--;
-                        hireMoneySum -= 10;
+                        hireMoneySum -= Constants.TavernWindow.hireCost;
                         int left = MainDatabase.Taverns.willingToServePortRoyal - hireNum;
 
                         if (left > 0)
