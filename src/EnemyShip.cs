@@ -80,7 +80,7 @@ namespace OpenSea
             battleState = 0;
             speed = MainDatabase.EnemyShip.maxSpeed;
 
-            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
+            sprite = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
             sprite.Hide();
 
             timer = 0;
@@ -89,10 +89,10 @@ namespace OpenSea
             interval = 10;
             trackList = new List<WaterTrackParticle>();
 
-            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
+            cannonsRangeLeft = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeLeft.Hide();
 
-            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
+            cannonsRangeRight = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeRight.Hide();
 
             velocity = new Vector2(speed * (float)Math.Sin(sprite.Rotation), -speed * (float)Math.Cos(sprite.Rotation));
@@ -143,7 +143,7 @@ namespace OpenSea
                 // State 0 steers toward a point 100,50 from the player rotated by the player's
                 // heading; state 1 heads straight at the player.
                 case 0:
-                    SetDirectionAndGo(100, 50, PlayerShip.Rotation);
+                    SetDirectionAndGo(GameObjects.enemyShipDirIndentX, GameObjects.enemyShipDirIndentY, PlayerShip.Rotation);
                     break;
                 case 1:
                     SetDirectionAndGo(0, 0, 0);
@@ -162,9 +162,9 @@ namespace OpenSea
             // of 0 gives infinity, which the max-speed clamp then caps.
             speed = MainDatabase.EnemyShip.maxSpeed / (angle / 2f);
             // Clamped to 1.5 at minimum and to the configured max speed.
-            if (speed < 1.5f)
+            if (speed < GameObjects.minimalShipSpeed)
             {
-                speed = 1.5f;
+                speed = GameObjects.minimalShipSpeed;
             }
 
             if (speed > MainDatabase.EnemyShip.maxSpeed)
@@ -236,7 +236,7 @@ namespace OpenSea
                 // A byte counter: after a volley it counts up, and firing resumes once it reaches
                 // 100 updates.
                 fireWaitRight++;
-                if (fireWaitRight == 100)
+                if (fireWaitRight == GameObjects.maxFireWait)
                 {
                     stopFiringRight = false;
                 }
@@ -245,7 +245,7 @@ namespace OpenSea
             if (stopFiringLeft == true)
             {
                 fireWaitLeft++;
-                if (fireWaitLeft == 100)
+                if (fireWaitLeft == GameObjects.maxFireWait)
                 {
                     stopFiringLeft = false;
                 }
@@ -255,11 +255,11 @@ namespace OpenSea
         private static void UpdateCannonRanges()
         {
             // Range sprites sit 100 units either side of the hull, perpendicular to its heading.
-            Vector2 offset = Vector2.Transform(new Vector2(0, 100), Matrix.CreateRotationZ(sprite.Rotation));
+            Vector2 offset = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRangeLOffsetX, GameObjects.enemyShipCannonRangeLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
             cannonsRangeLeft.Position = sprite.Position + offset;
             cannonsRangeLeft.Rotation = sprite.Rotation;
 
-            offset = Vector2.Transform(new Vector2(0, -100), Matrix.CreateRotationZ(sprite.Rotation));
+            offset = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRangeROffsetX, GameObjects.enemyShipCannonRangeROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
             cannonsRangeRight.Position = sprite.Position + offset;
             cannonsRangeRight.Rotation = sprite.Rotation;
         }
@@ -308,24 +308,24 @@ namespace OpenSea
             {
                 // Each volley is three balls at speed 10, spread 20 units apart along the hull
                 // side; the -1.4 + Pi and -1.65 offsets set each side's firing angle.
-                Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * 10;
+                Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
 
                 Vector2 indent;
                 Vector2 cannonBallCoord;
 
-                indent = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                indent = Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 cannonBallCoord = sprite.Position + indent;
                 Cannonball cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
 
-                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * 10;
-                indent = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 cannonBallCoord = sprite.Position + indent;
                 cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
 
-                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * 10;
-                indent = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.4f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 cannonBallCoord = sprite.Position + indent;
                 cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
@@ -340,24 +340,24 @@ namespace OpenSea
         {
             if (stopFiringLeft == false)
             {
-                Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * 10;
+                Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * BasicShip.cannonBallSpeed;
 
                 Vector2 indent;
                 Vector2 cannonBallCoord;
 
-                indent = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                indent = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 cannonBallCoord = sprite.Position + indent;
                 Cannonball cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
 
-                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * 10;
-                indent = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 cannonBallCoord = sprite.Position + indent;
                 cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
 
-                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * 10;
-                indent = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 cannonBallCoord = sprite.Position + indent;
                 cannonball = new Cannonball(cannonBallCoord, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonball);
@@ -373,8 +373,8 @@ namespace OpenSea
         /// </summary>
         public static void Hide()
         {
-            sprite.X = 200;
-            sprite.Y = 200;
+            sprite.X = GameObjects.enemyShipDefaultX;
+            sprite.Y = GameObjects.enemyShipDefaultY;
             sprite.Rotation = 0;
             speed = 0;
             stopFiringRight = true;

@@ -185,9 +185,9 @@ namespace OpenSea
 
             speed = 1.4f;
             // 100 is the fully loaded value that the reload logic counts up to.
-            fireWaitLeft = 100;
+            fireWaitLeft = Constants.GameObjects.maxFireWait;
             stopFiringLeft = false;
-            fireWaitRight = 100;
+            fireWaitRight = Constants.GameObjects.maxFireWait;
             stopFiringRight = false;
             health = MainDatabase.PlayerShip.maxHealth;
 
@@ -238,9 +238,9 @@ namespace OpenSea
             speed = Math.Min(speed, MainDatabase.PlayerShip.maxSpeed / (angleDifference / 2));
 
             // A floor of 1.5 keeps the ship moving even when sailing far off the wind.
-            if (speed < 1.5f)
+            if (speed < Constants.GameObjects.minimalShipSpeed)
             {
-                speed = 1.5f;
+                speed = Constants.GameObjects.minimalShipSpeed;
             }
 
             if (speed > MainDatabase.PlayerShip.maxSpeed)
@@ -300,7 +300,7 @@ namespace OpenSea
                 fireWaitLeft++;
                 GameInterface.LeftCannonsBar.Increase();
 
-                if (fireWaitLeft == 100)
+                if (fireWaitLeft == Constants.GameObjects.maxFireWait)
                 {
                     stopFiringLeft = false;
                 }
@@ -311,7 +311,7 @@ namespace OpenSea
                 fireWaitRight++;
                 GameInterface.RightCannonsBar.Increase();
 
-                if (fireWaitRight == 100)
+                if (fireWaitRight == Constants.GameObjects.maxFireWait)
                 {
                     stopFiringRight = false;
                 }
@@ -379,24 +379,24 @@ namespace OpenSea
                 // rotated with the ship.
                 Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                                (float)Math.Sin(sprite.Rotation - 1.4f)) *
-                                   10f;
-                Vector2 indent = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                                   Constants.BasicShip.cannonBallSpeed;
+                Vector2 indent = Vector2.Transform(new Vector2(Constants.GameObjects.firstBallLOffsetX, Constants.GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 position = sprite.Position + indent;
                 Cannonball cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                        (float)Math.Sin(sprite.Rotation - 1.4f)) *
-                           10f;
-                indent = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                           Constants.BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(Constants.GameObjects.secondBallLOffsetX, Constants.GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f),
                                        (float)Math.Sin(sprite.Rotation - 1.4f)) *
-                           10f;
-                indent = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                           Constants.BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(Constants.GameObjects.thirdBallLOffsetX, Constants.GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
@@ -419,24 +419,24 @@ namespace OpenSea
                 // not the mirror of the left-side angle.
                 Vector2 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                                (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
-                                   10f;
-                Vector2 indent = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                                   Constants.BasicShip.cannonBallSpeed;
+                Vector2 indent = Vector2.Transform(new Vector2(Constants.GameObjects.firstBallROffsetX, Constants.GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 position = sprite.Position + indent;
                 Cannonball cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                        (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
-                           10f;
-                indent = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                           Constants.BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(Constants.GameObjects.secondBallROffsetX, Constants.GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
 
                 velocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi),
                                        (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) *
-                           10f;
-                indent = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                           Constants.BasicShip.cannonBallSpeed;
+                indent = Vector2.Transform(new Vector2(Constants.GameObjects.thirdBallROffsetX, Constants.GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 position = sprite.Position + indent;
                 cannonBall = new Cannonball(position, velocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(cannonBall);
@@ -450,7 +450,7 @@ namespace OpenSea
 
         private static void TurnRight()
         {
-            sprite.Rotation += 0.02f;
+            sprite.Rotation += Constants.BasicShip.turningRate;
             // Keeps rotation within 0..2π after each 0.02 rad step.
             if (sprite.Rotation > 2 * MathHelper.Pi)
             {
@@ -465,7 +465,7 @@ namespace OpenSea
         private static void TurnLeft()
         {
             // Keeps rotation from going negative, matching the wrap in TurnRight.
-            sprite.Rotation -= 0.02f;
+            sprite.Rotation -= Constants.BasicShip.turningRate;
             if (sprite.Rotation < 0)
             {
                 sprite.Rotation += 2 * MathHelper.Pi;
@@ -487,8 +487,8 @@ namespace OpenSea
             }
             // Resets to loaded but blocked. Show clears the blocks, so the next battle starts
             // ready to fire.
-            fireWaitLeft = 100;
-            fireWaitRight = 100;
+            fireWaitLeft = Constants.GameObjects.maxFireWait;
+            fireWaitRight = Constants.GameObjects.maxFireWait;
             stopFiringLeft = true;
             stopFiringRight = true;
             sprite.X = 0;
