@@ -37,7 +37,7 @@ namespace OpenSea
             viewportWidth = sourceViewportWidth;
             viewportHeight = sourceViewportHeight;
             screenCenter = new Vector2(viewportWidth / 2, viewportHeight / 2);
-            scale = 1;
+            scale = Constants.Camera.scale;
             moveSpeed =  PlayerShip.Speed;
             active = false;
         }

@@ -30,7 +30,7 @@ namespace OpenSea
             // depth, and both share the wind rotation so they drift in parallel.
             cloudSprite = new Sprite(x, y, "Textures/cloud" + codeNum, 0.04f, (byte)Constants.Draws.Camera2D);
             cloudSprite.Rotation = MainDatabase.Nature.windDirection;
-            cloudShadowSprite = new Sprite(x + 25, y + 25, "Textures/cloud" + codeNum + "Shadow", 0.05f, (byte)Constants.Draws.Camera2D);
+            cloudShadowSprite = new Sprite(x + Constants.GameObjects.cloudShadowIndent, y + Constants.GameObjects.cloudShadowIndent, "Textures/cloud" + codeNum + "Shadow", 0.05f, (byte)Constants.Draws.Camera2D);
             cloudShadowSprite.Rotation = MainDatabase.Nature.windDirection;
         }
 
@@ -54,12 +54,12 @@ namespace OpenSea
             cloudShadowSprite.Position += new Vector2(speed * (float)Math.Cos(cloudShadowSprite.Rotation), speed * (float)Math.Sin(cloudShadowSprite.Rotation));
             // Past 1000 or -1000 on either axis the pair jumps back to its start, with the shadow
             // keeping its 25-pixel offset.
-            if (cloudSprite.X >= 1000 || cloudSprite.Y >= 1000 || cloudSprite.X <= -1000 || cloudSprite.Y <= -1000)
+            if (cloudSprite.X >= Constants.GameObjects.cloudMaxX || cloudSprite.Y >= Constants.GameObjects.cloudMaxY || cloudSprite.X <= -Constants.GameObjects.cloudMaxX || cloudSprite.Y <= -Constants.GameObjects.cloudMaxY)
             {
                 cloudSprite.X = (int)originalPos.X;
                 cloudSprite.Y = (int)originalPos.Y;
-                cloudShadowSprite.X = (int)originalPos.X + 25;
-                cloudShadowSprite.Y = (int)originalPos.Y + 25;
+                cloudShadowSprite.X = (int)originalPos.X + Constants.GameObjects.cloudShadowIndent;
+                cloudShadowSprite.Y = (int)originalPos.Y + Constants.GameObjects.cloudShadowIndent;
             }
         }
 

@@ -15,9 +15,9 @@ namespace OpenSea{
 		
 		
 		static CloudsEngine(){
-			clouds = new Cloud[4];
-			mat = new Matrix[4];
-			colors = new Color[4][,]; 
+			clouds = new Cloud[Constants.GameObjects.maxCloudsCount];
+			mat = new Matrix[Constants.GameObjects.maxCloudsCount];
+			colors = new Color[Constants.GameObjects.maxCloudsCount][,]; 
 		}
 		
 		
