@@ -77,7 +77,7 @@ namespace OpenSea
         {
             active = false;
             health = MainDatabase.EnemyShip.maxHealth;
-            battleState = 0;
+            battleState = (byte)EnemyShipStates.ReachingOpponent;
             speed = MainDatabase.EnemyShip.maxSpeed;
 
             sprite = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
@@ -142,13 +142,13 @@ namespace OpenSea
             {
                 // State 0 steers toward a point 100,50 from the player rotated by the player's
                 // heading; state 1 heads straight at the player.
-                case 0:
+                case (byte)EnemyShipStates.ReachingOpponent:
                     SetDirectionAndGo(GameObjects.enemyShipDirIndentX, GameObjects.enemyShipDirIndentY, PlayerShip.Rotation);
                     break;
-                case 1:
+                case (byte)EnemyShipStates.Boarding:
                     SetDirectionAndGo(0, 0, 0);
                     break;
-                case 2:
+                case (byte)EnemyShipStates.RunningAway:
                     // State 2 sails with the wind.
                     sprite.Rotation = MainDatabase.Nature.windDirection;
                     velocity.X = (float)Math.Cos(sprite.Rotation);
@@ -392,15 +392,15 @@ namespace OpenSea
             // cannons gives state 0; otherwise state 2 follows the wind.
             if (MainDatabase.PlayerShip.currentCrew < MainDatabase.EnemyShip.currentCrew)
             {
-                battleState = 1;
+                battleState = (byte)EnemyShipStates.Boarding;
             }
             else if (PlayerShip.Health < health || MainDatabase.PlayerShip.cannonsPower <= MainDatabase.EnemyShip.cannonsPower)
             {
-                battleState = 0;
+                battleState = (byte)EnemyShipStates.ReachingOpponent;
             }
             else
             {
-                battleState = 2;
+                battleState = (byte)EnemyShipStates.RunningAway;
             }
             RegisterEvents();
         }

@@ -51,7 +51,7 @@ namespace OpenSea
             // SetUp3DCamera runs before the clips take the matrices.
             effect = ContentConsts.theContentManager.Load<Effect>("effects");
             SetUp3DCamera();
-            waterStatus = 0;
+            waterStatus = (int)Water3DStatus.Up;
             keyLock = false;
             for (int i = 0; i < 15; i++)
                 wall.Add(new Wall(20 * i, 130, -30, 0, 15, 1, effect));
@@ -135,17 +135,17 @@ namespace OpenSea
             ship.X -= 0.01f;
             // The sea level bobs between -4 and -3 in steps of 0.001, about 1000 updates each way.
             // The ship rises and sinks with it.
-            if (waterStatus == 0)
+            if (waterStatus == (int)Water3DStatus.Up)
             {
                 sea.LengthY += 0.001f;
                 ship.Y += 0.01f;
-                if (sea.LengthY > -3.0f) waterStatus = 1;
+                if (sea.LengthY > -3.0f) waterStatus = (int)Water3DStatus.Down;
             }
-            if (waterStatus == 1)
+            if (waterStatus == (int)Water3DStatus.Down)
             {
                 sea.LengthY -= 0.001f;
                 ship.Y -= 0.01f;
-                if (sea.LengthY < -4.0f) waterStatus = 0;
+                if (sea.LengthY < -4.0f) waterStatus = (int)Water3DStatus.Up;
             }
         }
         private static void WaitForClose()

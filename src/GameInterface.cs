@@ -121,7 +121,7 @@ namespace OpenSea
             navbar.Show();
            
             // The location badge shows only when placement is 0.
-            if (MainDatabase.InterfaceStatus.placement == 0)
+            if (MainDatabase.InterfaceStatus.placement == (byte)Placements.InColony)
             {
                 locationNameBadge.Show();
             }

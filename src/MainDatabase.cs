@@ -405,7 +405,7 @@ namespace OpenSea
             public static bool windowChurchActive = false;
             public static bool windowBankActive = false;
             public static bool windowPrisonActive = false;
-            public static byte placement = 0;
+            public static byte placement = (byte)Constants.Placements.InColony;
         }
 
         // Main game variables for Logbook
@@ -488,7 +488,7 @@ namespace OpenSea
 
         public struct Route
         {
-            public static byte route = 0;
+            public static byte route = (byte)Constants.Routes.SantoDomingoToPortRoyal;
         }
 
         // Don't draw 3d scene unless you open the game in 3d

@@ -147,18 +147,18 @@ namespace OpenSea
                 // Direction flips only when the height is exactly 500 or 530. Set waveHeight only
                 // inside that range, or it will never reach an end and flip.
                 if (waveHeight == 500)
-                    MainDatabase.Waves.santoDomingoBeach = 1;
+                    MainDatabase.Waves.santoDomingoBeach = (byte)Constants.Waves.Ebb;
                 else if (waveHeight == 530)
-                    MainDatabase.Waves.santoDomingoBeach = 0;
+                    MainDatabase.Waves.santoDomingoBeach = (byte)Constants.Waves.Flood;
                 #endregion
                 #region Wave inclination
                 switch (MainDatabase.Waves.santoDomingoBeach)
                 {
-                    case 0:
+                    case (byte)Constants.Waves.Flood:
                         waveHeight--;
                         waves.Y = waveHeight;
                         break;
-                    case 1:
+                    case (byte)Constants.Waves.Ebb:
                         waveHeight++;
                         waves.Y = waveHeight;
                         break;
@@ -176,7 +176,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeSceneToSantoDomingo()
         {
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Placements.InColony;
             FadeScene.Fade();
             Engine.GameUpdated += new Engine.DelegateGameUpdated(SantoDomingoFadeWait);
         }
@@ -187,7 +187,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeSceneToSantoDomingoButKeepInfo()
         {
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Placements.InColony;
             FadeScene.Fade();
             Engine.GameUpdated += new Engine.DelegateGameUpdated(SantoDomingoFadeWaitKeepInfo);
         }
@@ -329,14 +329,14 @@ namespace OpenSea
 
         public static void ChangeSceneToPortRoyal()
         {
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Placements.InColony;
             FadeScene.Fade();
             Engine.GameUpdated += new Engine.DelegateGameUpdated(PortRoyalFadeWait);
         }
 
         public static void ChangeSceneToPortRoyalButKeepInfo()
         {
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Placements.InColony;
             FadeScene.Fade();
             Engine.GameUpdated += new Engine.DelegateGameUpdated(PortRoyalFadeWaitKeepInfo);
         }

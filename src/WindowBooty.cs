@@ -74,7 +74,7 @@ namespace OpenSea
         {
             Camera2D.Deactivate();
             // Mode 0 (boarded) gives the full loot roll; mode 1 (sunk) gives the halved roll.
-            mode = 0;
+            mode = (byte)Constants.BootyWindowModes.Boarded;
             windowImage.Show();
             text.Text = "Congratulations! You and your faithful crew \r\nwon the boarding battle. Now it's a time for a \r\nbooty. Let's see what do they have...";
             text.Show();
@@ -106,13 +106,13 @@ namespace OpenSea
                 // board, 2 it fled. Any other value writes no entry, but the alert still fires.
                 switch (EnemyShip.BattleState)
                 {
-                    case 0:
+                    case (byte)Constants.EnemyShipStates.ReachingOpponent:
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship", "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString() + " " + MainDatabase.currentYear.ToString() + ". " + "The ship was trying to attack me, but I boarded it. Total loot:" + curGoods));
                         break;
-                    case 1:
+                    case (byte)Constants.EnemyShipStates.Boarding:
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship", "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString() + " " + MainDatabase.currentYear.ToString() + " . " + "The ship was trying to board me, but I won the battle. Total loot:" + curGoods));
                         break;
-                    case 2:
+                    case (byte)Constants.EnemyShipStates.RunningAway:
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship", "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString() + " " + MainDatabase.currentYear.ToString() + " . " + "The ship tried to run away, but I boarded it successfully. Total loot:" + curGoods));
                         break;
                 }
@@ -139,7 +139,7 @@ namespace OpenSea
                 }
             }
 
-            mode = 1;
+            mode = (byte)Constants.BootyWindowModes.Sunk;
             windowImage.Show();
             text.Text = "Congratulations! You and your faithful crew \r\nsank the ship. Now it's a time for a \r\nbooty. Let's see what do they have...";
             text.Show();
@@ -154,9 +154,9 @@ namespace OpenSea
         /// </summary>
         static void GenerateBooty()
         {
-            if (mode == 0)
+            if (mode == (byte)Constants.BootyWindowModes.Boarded)
                 GenerateBootyNumbers(1);
-            else if (mode == 1)
+            else if (mode == (byte)Constants.BootyWindowModes.Sunk)
                 GenerateBootyNumbers(2);
 
             ShowBootyItems();

@@ -80,7 +80,7 @@ namespace OpenSea
                     MainDatabase.currentColony = 255;
                     SantoDomingoToPortRoyalRoute.Show();
 
-                    MainDatabase.Route.route = 0;
+                    MainDatabase.Route.route = (byte)Routes.SantoDomingoToPortRoyal;
                     Engine.GameUpdated += FromSantoDomingoToPortRoyal;
                 }
             }
@@ -92,7 +92,7 @@ namespace OpenSea
                     MainDatabase.currentColony = 255;
                     PortRoyalToSantoDomingoRoute.Show();
 
-                    MainDatabase.Route.route = 1;
+                    MainDatabase.Route.route = (byte)Routes.PortRoyalToSantoDomingo;
                     Engine.GameUpdated += FromPortRoyalToSantoDomingo;
                 }
             }
@@ -118,7 +118,7 @@ namespace OpenSea
         public static void ChangeSceneToWorldMap()
         {
             RegisterEvents();
-            MainDatabase.InterfaceStatus.placement = 1;
+            MainDatabase.InterfaceStatus.placement = (byte)Placements.OnMap;
             FadeScene.Fade();
             Engine.GameUpdated += WorldMapFadeWait;
         }
@@ -153,10 +153,10 @@ namespace OpenSea
             markSantoDomingo.Show();
             switch (MainDatabase.Route.route)
             {
-                case 0:
+                case (byte)Routes.SantoDomingoToPortRoyal:
                     SantoDomingoToPortRoyalRoute.Show();
                     break;
-                case 1:
+                case (byte)Routes.PortRoyalToSantoDomingo:
                     PortRoyalToSantoDomingoRoute.Show();
                     break;
             }            
@@ -173,11 +173,11 @@ namespace OpenSea
         {
             switch (MainDatabase.Route.route)
             {
-                case 0: //sail to port royal            
+                case (byte)Routes.SantoDomingoToPortRoyal: //sail to port royal            
                     SantoDomingoToPortRoyalRoute.Show();                    
                     Engine.GameUpdated += FromSantoDomingoToPortRoyal;
                     break;
-                case 1: //sail to santo domingo      
+                case (byte)Routes.PortRoyalToSantoDomingo: //sail to santo domingo      
                     PortRoyalToSantoDomingoRoute.Show();                    
                     Engine.GameUpdated += FromPortRoyalToSantoDomingo;
                     break;
