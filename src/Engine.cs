@@ -195,9 +195,8 @@ namespace OpenSea
                 GameInterface.Hide();
 
                 //Draw3D
-                Matrix RotationMatrix = Matrix.Identity;
                 Engine3D.Effect3D.CurrentTechnique = Engine3D.Effect3D.Techniques["Textured"];
-                Engine3D.Effect3D.Parameters["xWorld"].SetValue(RotationMatrix);
+                Engine3D.Effect3D.Parameters["xWorld"].SetValue(Matrix.Identity);
                 Engine3D.Effect3D.Parameters["xView"].SetValue(Engine3D.ViewMatrix);
                 Engine3D.Effect3D.Parameters["xProjection"].SetValue(Engine3D.ProjectionMatrix);
                 

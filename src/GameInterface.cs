@@ -145,7 +145,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeToSeaMapMode()
         {
-            navbar.AssetName = ("Sprites/interface/menuSail");
+            navbar.AssetName = "Sprites/interface/menuSail";
             
            
             cargoButton.Hide();
@@ -171,7 +171,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeToTownMode()
         {
-           navbar.AssetName = ("Sprites/interface/menu");
+           navbar.AssetName = "Sprites/interface/menu";
            
 
 
@@ -197,7 +197,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeToBattleMode()
         {
-            navbar.AssetName = ("Sprites/interface/menuBattle");
+            navbar.AssetName = "Sprites/interface/menuBattle";
             closeMapButton.Hide();
 
             navbar.X = 250;

@@ -265,7 +265,7 @@ namespace OpenSea
             cargo.Text = MainDatabase.PlayerShip.currentCargo.ToString() + " / " + MainDatabase.PlayerShip.maxCargo.ToString();
             cannons.Text = MainDatabase.PlayerShip.cannonsPower.ToString();
             shipType.Text = MainDatabase.PlayerShip.shipType;
-            shipIcon.AssetName = ("Sprites/interface/ships/billander");
+            shipIcon.AssetName = "Sprites/interface/ships/billander";
         }
 
         
