@@ -733,10 +733,10 @@ namespace OpenSea
             /// </summary>
             QuitGame = 56,
 
-#region Generators functionality
+#region Governor functionality
 
             /// <summary>
-            /// Buttons for resume Main Game from generators
+            /// Buttons for the governor's missions and letters of marque
             /// </summary>
             AcquireMissionSpain = 57,
             /// <summary>
