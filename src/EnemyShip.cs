@@ -20,8 +20,8 @@ namespace OpenSea
         private static int health;
         private static byte battleState;
 
-        private static byte fireWaitRight;
         private static byte fireWaitLeft;
+        private static byte fireWaitRight;
         private static bool stopFiringRight;
         private static bool stopFiringLeft;
         private static Color[,] rangeLeftColorArray;
